@@ -1,0 +1,48 @@
+// Stand-in for the Unity engine, which is not rebuilt here (see Object.cs): what a coroutine may yield.
+// The host (Host/Host.cs) resumes a routine in a later frame: after null or WaitForEndOfFrame in the next
+// frame, after WaitForSeconds once that much scaled time has passed, after an AsyncOperation or a
+// CustomYieldInstruction once it is done.
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+
+	public abstract class CustomYieldInstruction
+	{
+		public abstract bool keepWaiting { get; }
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal Coroutine()
+		{
+		}
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			this.seconds = seconds;
+		}
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
+
+	/// <summary>
+	/// Done at the start of the frame after the one that began it.
+	/// </summary>
+	public class AsyncOperation : YieldInstruction
+	{
+		internal bool isDone;
+
+		internal AsyncOperation()
+		{
+		}
+	}
+}
