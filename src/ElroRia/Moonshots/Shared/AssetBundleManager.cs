@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 
@@ -293,6 +294,7 @@ namespace ElroRia.Moonshots.Shared
         {
             // The bundle's own reference is released first, then one reference on each dependency
             // recorded when it was loaded.
+            if (AssetBundleManifest != null) assetBundleName = AssetBundleManifest.GetFullAssetBundleName(RemapVariantName(assetBundleName));
             UnloadAssetBundleInternal(assetBundleName);
             UnloadDependencies(assetBundleName);
         }
@@ -672,22 +674,8 @@ namespace ElroRia.Moonshots.Shared
         /// </param>
         protected static IPromise<LoadedAssetBundle> LoadAssetBundle(string assetBundleName)
         {
-            assetBundleName = AssetBundleManifest.GetFullAssetBundleName(assetBundleName);
-
-            Promise<LoadedAssetBundle> loadAssetBundlePromise;
-            if (AssetBundlesPromises.TryGetValue(assetBundleName, out loadAssetBundlePromise) == true)
-            {
-                // This returns a chained promise. The reference count goes up once per call, and
-                // only when the load resolves.
-                return loadAssetBundlePromise.Then(bundle => { bundle.m_ReferencedCount++; });
-            }
-
             // No asset bundle was requested.
             var request = new Promise<LoadedAssetBundle>();
-            // The promise is registered before the dependencies or the download start. Recursive
-            // dependency loads and later callers then find it instead of starting a second
-            // download.
-            AssetBundlesPromises.Add(assetBundleName, request);
 
             if (AssetBundleManifest == null)
             {
@@ -699,6 +687,21 @@ namespace ElroRia.Moonshots.Shared
 
                 return request;
             }
+
+            assetBundleName = AssetBundleManifest.GetFullAssetBundleName(assetBundleName);
+
+            Promise<LoadedAssetBundle> loadAssetBundlePromise;
+            if (AssetBundlesPromises.TryGetValue(assetBundleName, out loadAssetBundlePromise) == true)
+            {
+                // This returns a chained promise. The reference count goes up once per call, and
+                // only when the load resolves.
+                return loadAssetBundlePromise.Then(bundle => { bundle.m_ReferencedCount++; });
+            }
+
+            // The promise is registered before the dependencies or the download start. Recursive
+            // dependency loads and later callers then find it instead of starting a second
+            // download.
+            AssetBundlesPromises.Add(assetBundleName, request);
 
             // Dependencies are requested before this bundle's own download starts. Each one gains
             // a reference here, and UnloadDependencies releases it.
@@ -773,6 +776,7 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         protected static IEnumerator DownloadAssetBundle(string assetBundleName, string url)
         {
+            if (Delay > 0f) yield return new WaitForSeconds(Delay);
             var startTime = Time.realtimeSinceStartup;
             url = string.Format("{0}{1}", url, assetBundleName);
 

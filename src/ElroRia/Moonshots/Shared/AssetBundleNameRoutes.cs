@@ -7,7 +7,7 @@ namespace ElroRia.Moonshots.Shared
 	/// <summary>
 	/// Lookup is by whole asset name, ignoring case, not by prefix.
 	/// </summary>
-	public class AssetBundleNameRoutes : ScriptableObject, IPrepareAssetCallbackReceiver
+	public class AssetBundleNameRoutes : ScriptableObject, IPrepareAssetCallbackReceiver, IProvideBundleName
 	{
 		[Serializable]
 		public class StartsWithRoute

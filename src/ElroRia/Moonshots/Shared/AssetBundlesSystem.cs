@@ -74,13 +74,14 @@ namespace ElroRia.Moonshots.Shared
 		public IPromise Initialize()
 		{
 			Promise result = new Promise();
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				AssetBundleManager.Delay = SimulateDelay;
 				if (config.UseStreamingAssetsOnly)
 				{
 					AssetBundleManager.SetSourceAssetBundleURL(AssetBundleManager.GetStreamingAssetsPath());
 				}
+				else if (config.UsingLocalServer) AssetBundleManager.SetDevelopmentAssetBundleServer();
 				else
 				{
 					AssetBundleManager.SetSourceAssetBundleURL(config.AssetBundlesServerUrl);
@@ -94,7 +95,7 @@ namespace ElroRia.Moonshots.Shared
 				{
 					OnInitialized.Resolve();
 					result.Resolve();
-				}).Catch((exception) =>
+				}, (exception) =>
 				{
 					result.Reject(exception);
 				});
@@ -237,7 +238,7 @@ namespace ElroRia.Moonshots.Shared
 		{
 			// Calls made during initialization are chained onto OnInitialized and re-entered once
 			// it resolves. The same applies to every load method below.
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{
@@ -250,7 +251,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public virtual IPromise LoadSceneAsync(string sceneBundleName, string sceneName, bool isAdditive)
 		{
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{
@@ -263,7 +264,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public virtual IPromise LoadScene(AssetReference assetReference, bool isAdditive)
 		{
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{
@@ -275,7 +276,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public virtual IPromise LoadScene(string sceneBundleName, string sceneName, bool isAdditive)
 		{
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{
@@ -287,7 +288,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public IPromise<T> LoadAssetAsync<T>(AssetReference assetReference) where T : UnityEngine.Object
 		{
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{
@@ -300,7 +301,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public IPromise<T> LoadAssetAsync<T>(string assetBundleName, string assetName) where T : UnityEngine.Object
 		{
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{
@@ -313,7 +314,7 @@ namespace ElroRia.Moonshots.Shared
 
 		public IPromise<T[]> LoadAllAssetsAsync<T>(string assetBundleName) where T : UnityEngine.Object
 		{
-			if (OnInitialized.State == PromiseState.Pending)
+			if (OnInitialized.State == Statuses.Pending)
 			{
 				return OnInitialized.Then(() =>
 				{

@@ -32,7 +32,7 @@ namespace ElroRia.Moonshots.Shared
         void Start()
         {
             StartCoroutine(FrameCountCoroutine());
-            this.CreateUpdateHandler(UpdateDisplay, _updateInterval).StartUpdate(0f);
+            _updateDisplay = this.CreateUpdateHandler(UpdateDisplay, _updateInterval).StartUpdate(0f);
         }
 
         private IEnumerator FrameCountCoroutine()

@@ -59,7 +59,7 @@ namespace ElroRia.Moonshots.Shared
             switch (State)
             {
                 case Statuses.Resolved:
-                    ExecuteFunc(successCallback, resultPromise);
+                    ExecuteFunc(successCallback, resultPromise, failCallback);
                     break;
                 case Statuses.Pending:
                     // Runs only if this promise resolves; the inner promise is created at that
@@ -81,7 +81,7 @@ namespace ElroRia.Moonshots.Shared
             switch (State)
             {
                 case Statuses.Resolved:
-                    ExecuteFuncT(successCallback, resultPromise);
+                    ExecuteFuncT(successCallback, resultPromise, failCallback);
                     break;
                 case Statuses.Pending:
                     Then(() => { ExecuteFuncT(successCallback, resultPromise, failCallback); }, RejectedCallback(failCallback, resultPromise));
@@ -306,7 +306,9 @@ namespace ElroRia.Moonshots.Shared
             // there.
             if (actions[0] == null)
             {
-                return Rejected(new Exception("Invalid Function"));
+                if (resultPromise == null) resultPromise = new Promise();
+                resultPromise.Reject(new Exception("Invalid Function"));
+                return resultPromise;
             }
 
             if (resultPromise == null)

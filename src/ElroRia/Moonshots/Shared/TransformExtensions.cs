@@ -13,5 +13,14 @@ namespace ElroRia.Moonshots.Shared
             transform.SetParent(parent, false);
             transform.localScale = Vector3.one;
         }
+
+        /// <summary>
+        /// Moves the transform back to the origin with scale 1.
+        /// </summary>
+        public static void ResetTransform(this Transform transform)
+        {
+            transform.position = Vector3.zero;
+            transform.localScale = Vector3.one;
+        }
     }
 }

@@ -1,0 +1,9 @@
+namespace ElroRia.Moonshots.Shared
+{
+	/// <summary>
+	/// Base of the events sent through EventsManager.
+	/// </summary>
+	public abstract class GameEvent
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace ElroRia.Moonshots.Shared
+{
+	public interface IHasStringId
+	{
+		string Id { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace ElroRia.Moonshots.Shared
+{
+    public interface IObserver<T>
+    {
+        void OnObservableChanged(T observable);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ElroRia.Moonshots.Shared
+{
+	public interface IPrebuildCallbackReceiver
+	{
+		bool OnPrebuild();
+	}
+}

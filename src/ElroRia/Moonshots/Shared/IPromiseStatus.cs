@@ -1,0 +1,7 @@
+namespace ElroRia.Moonshots.Shared
+{
+    public interface IPromiseStatus
+    {
+        Statuses State { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MelvoLia
+{
+    public interface ILog
+    {
+        void Log(object message, object context = null);
+        void LogWarning(object message, object context = null);
+        void LogError(object message, object context = null);
+    }
+}
