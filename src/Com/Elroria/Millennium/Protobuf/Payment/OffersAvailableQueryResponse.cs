@@ -18,20 +18,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment
 
 		public static OffersAvailableQueryResponse DeserializeLengthDelimited(Stream stream, OffersAvailableQueryResponse instance)
 		{
-			long length = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
-			long limit = stream.Position + length;
-			while (stream.Position < limit)
-			{
-				int key = stream.ReadByte();
-				if (key == -1)
-					throw new global::System.IO.EndOfStreamException();
-				var field = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)key, stream);
-				if (field.Field == 0)
-					throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
-				global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, field);
-			}
-			if (stream.Position != limit)
-				throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
+			EmptyMessage.SkipLengthDelimited(stream);
 			return instance;
 		}
 
