@@ -18,6 +18,8 @@
 //                              "hash": "<32 hex digits>", "dependencies": [ "<full bundle names>" ] } ] }
 //                              A bundle's full name is name.variant, or name alone when it has no variant.
 //   any other Object type      its parameterless constructor, then fields (Sprite, AudioMixerGroup...)
+// An entry with "subAsset": true is a sub-asset (as a sprite inside a texture): LoadAssetAsync does not find
+// it by name, LoadAllAssets and LoadAllAssetsAsync list it.
 // The manifest bundle (named after the platform) holds that manifest object under the name
 // "AssetBundleManifest". A file that is not such a document is not a valid bundle.
 using System;
@@ -34,6 +36,7 @@ namespace UnityEngine
 	public sealed class AssetBundle : Object
 	{
 		internal List<Object> objects;
+		internal List<Object> subAssets;
 
 		/// <summary>
 		/// Null when the file is missing or not a valid bundle.
@@ -44,14 +47,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The asset is the first object of type T with that name, ignoring case, or null.
+		/// The asset is the first object of type T with that name, ignoring case, that is no sub-asset, or null.
 		/// </summary>
 		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
 		{
 			AssetBundleRequest request = new AssetBundleRequest();
 			Host.CompleteNextFrame(request, () =>
 			{
-				request.asset = objects.Find(candidate => candidate is T && string.Equals(candidate.name, name, StringComparison.OrdinalIgnoreCase));
+				request.asset = objects.Find(candidate => candidate is T && !subAssets.Contains(candidate) && string.Equals(candidate.name, name, StringComparison.OrdinalIgnoreCase));
 			});
 			return request;
 		}
@@ -321,6 +324,7 @@ namespace EngineHost
 		{
 			List<Object> objects = new List<Object>();
 			List<JObject> fields = new List<JObject>();
+			List<Object> subAssets = new List<Object>();
 			try
 			{
 				JObject document = JObject.Parse(text);
@@ -330,6 +334,7 @@ namespace EngineHost
 					JObject entryFields = (JObject)entry["fields"] ?? new JObject();
 					objects.Add(Create(FindType((string)entry["type"]), name, entryFields));
 					fields.Add(entryFields);
+					if ((bool?)entry["subAsset"] == true) subAssets.Add(objects[objects.Count - 1]);
 				}
 				for (int i = 0; i < objects.Count; i++)
 				{
@@ -348,6 +353,7 @@ namespace EngineHost
 			}
 			AssetBundle bundle = new AssetBundle();
 			bundle.objects = objects;
+			bundle.subAssets = subAssets;
 			return bundle;
 		}
 
