@@ -5,9 +5,6 @@ namespace UnityEngine
 {
 	public enum AudioRolloffMode
 	{
-		Logarithmic,
-		Linear,
-		Custom
 	}
 
 	public sealed class AudioClip : Object

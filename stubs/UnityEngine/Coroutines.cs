@@ -4,23 +4,19 @@
 // CustomYieldInstruction once it is done.
 namespace UnityEngine
 {
-	public class YieldInstruction
-	{
-	}
-
 	public abstract class CustomYieldInstruction
 	{
 		public abstract bool keepWaiting { get; }
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal Coroutine()
 		{
 		}
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -30,14 +26,14 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
+	public sealed class WaitForEndOfFrame
 	{
 	}
 
 	/// <summary>
 	/// Done at the start of the frame after the one that began it.
 	/// </summary>
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool isDone;
 
