@@ -10,7 +10,7 @@
 // JsonUtility's rules (public and [SerializeField] fields, base classes' too, no properties); a field whose
 // type derives from UnityEngine.Object (or an array/list of them) holds the name of another object of the
 // same bundle. How each object is made:
-//   ScriptableObject subclass  ScriptableObject.CreateInstance, then fields, then Awake
+//   ScriptableObject subclass  its parameterless constructor, then fields, then Awake
 //   UnityEngine.GameObject     a GameObject with that name (a prefab; fields unused)
 //   UnityEngine.TextAsset      fields: { "text": "..." }
 //   UnityEngine.AudioClip      AudioClip.Create; fields: { "lengthSamples": n, "channels": n, "frequency": n }
@@ -385,10 +385,6 @@ namespace EngineHost
 			else if (type == typeof(GameObject))
 			{
 				result = new GameObject(name);
-			}
-			else if (typeof(ScriptableObject).IsAssignableFrom(type))
-			{
-				result = Host.CreateScriptableObject(type, false);
 			}
 			else if (typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
 			{

@@ -21,12 +21,12 @@ namespace UnityEngine
 			get
 			{
 				Component component = this as Component;
-				return (object)component != null && (object)component.owner != null ? component.owner.name : objectName;
+				return (object)component != null ? component.owner.name : objectName;
 			}
 			set
 			{
 				Component component = this as Component;
-				if ((object)component != null && (object)component.owner != null) component.owner.name = value;
+				if ((object)component != null) component.owner.name = value;
 				else objectName = value;
 			}
 		}
@@ -163,7 +163,7 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < components.Count; i++)
 			{
-				if (components[i] is T && !components[i].destroyed) return (T)(object)components[i];
+				if (components[i] is T) return (T)(object)components[i];
 			}
 			return default(T);
 		}

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine, which is not rebuilt here (see Object.cs): scenes are not written, so any
-// name loads as an empty scene; the host raises sceneLoaded at the start of the next frame.
+// name loads as an empty scene (the objects already there stay); the host raises sceneLoaded at the start
+// of the next frame.
 using EngineHost;
 using UnityEngine.Events;
 
@@ -32,7 +33,7 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
 		{
-			Host.LoadScene(sceneName, mode, null);
+			LoadSceneAsync(sceneName, mode);
 		}
 
 		/// <summary>
@@ -41,13 +42,11 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
 		{
 			AsyncOperation operation = new AsyncOperation();
-			Host.LoadScene(sceneName, mode, operation);
+			Host.CompleteNextFrame(operation, () =>
+			{
+				if (sceneLoaded != null) sceneLoaded(new Scene(sceneName), mode);
+			});
 			return operation;
-		}
-
-		internal static void RaiseSceneLoaded(Scene scene, LoadSceneMode mode)
-		{
-			if (sceneLoaded != null) sceneLoaded(scene, mode);
 		}
 	}
 }

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
 
 namespace EngineHost
@@ -242,14 +241,6 @@ namespace EngineHost
 					if (operation != null) operation.isDone = true;
 				}
 			});
-		}
-
-		/// <summary>
-		/// Any name loads as an empty scene in the next frame; the objects already there stay.
-		/// </summary>
-		internal static void LoadScene(string sceneName, LoadSceneMode mode, AsyncOperation operation)
-		{
-			CompleteNextFrame(operation, () => SceneManager.RaiseSceneLoaded(new Scene(sceneName), mode));
 		}
 
 		/// <summary>
