@@ -45,7 +45,7 @@ namespace ElroRia.Moonshots.Shared
                 timeSinceMoveStart += Time.deltaTime;
                 if (timeSinceMoveStart >= moveStepParameters[currentWaypoint].duration)
                 {
-                    timeSinceMoveStart = timeSinceMoveStart - moveStepParameters[currentWaypoint].duration;
+                    timeSinceMoveStart = moveStepParameters[currentWaypoint].duration - timeSinceMoveStart;
                     currentWaypoint++;
                     if (currentWaypoint >= moveStepParameters.Count)
                     {
