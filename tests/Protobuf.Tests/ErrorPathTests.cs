@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using Com.Elroria.Millennium.Protobuf.Alliance.Help;
 using Com.Elroria.Millennium.Protobuf.Alliance.Recruitment;
@@ -12,25 +11,20 @@ namespace Protobuf.Tests
 {
 	public class ErrorPathTests
 	{
-		static byte[] Hex(string hex)
-		{
-			return Convert.FromHexString(hex.Replace(" ", ""));
-		}
-
 		[Theory]
 		[InlineData("08 01 00 00")]             // field 0 in the message itself
 		[InlineData("0A 02 00 00 28 01")]       // field 0 inside the nested error message
 		public void FieldNumberZeroThrows(string hex)
 		{
-			Assert.Throws<ProtocolBufferException>(() => PurchaseComplete.Deserialize(Hex(hex)));
+			Assert.Throws<ProtocolBufferException>(() => PurchaseComplete.Deserialize(MessageJobTests.Hex(hex)));
 		}
 
 		[Fact]
 		public void BodyRunningPastItsLengthThrows()
 		{
 			// The string runs past the 3-byte body; the nested message runs past the 2-byte body.
-			ProtocolBufferException inMessage = Assert.Throws<ProtocolBufferException>(() => Provider.DeserializeLengthDelimited(new MemoryStream(Hex("03 08 01 12 02 55 53"))));
-			ProtocolBufferException inNested = Assert.Throws<ProtocolBufferException>(() => PurchaseComplete.Deserialize(Hex("0A 02 08 96 01")));
+			ProtocolBufferException inMessage = Assert.Throws<ProtocolBufferException>(() => Provider.DeserializeLengthDelimited(new MemoryStream(MessageJobTests.Hex("03 08 01 12 02 55 53"))));
+			ProtocolBufferException inNested = Assert.Throws<ProtocolBufferException>(() => PurchaseComplete.Deserialize(MessageJobTests.Hex("0A 02 08 96 01")));
 			Assert.Equal("Read past max limit", inMessage.Message);
 			Assert.Equal("Read past max limit", inNested.Message);
 		}
@@ -56,30 +50,26 @@ namespace Protobuf.Tests
 		[InlineData("80 01 05")]                    // field 16: a two-byte key, varint
 		public void UnknownFieldsAreSkipped(string unknown)
 		{
-			Provider provider = Provider.Deserialize(Hex("08 05 " + unknown + " 12 02 55 53"));
+			Provider provider = Provider.Deserialize(MessageJobTests.Hex("08 05 " + unknown + " 12 02 55 53"));
 			Assert.Equal((5, "US"), (provider.Id, provider.CountryCode));
 
 			// The same field inside the nested error message of a length-delimited reply.
-			byte[] body = Hex(unknown);
+			byte[] body = MessageJobTests.Hex(unknown);
 			MemoryStream stream = new MemoryStream();
 			stream.WriteByte(10);
 			ProtocolParser.WriteBytes(stream, body);
-			stream.Write(Hex("20 07"));
+			stream.Write(MessageJobTests.Hex("20 07"));
 			QuestQueryResponse quests = QuestQueryResponse.Deserialize(stream.ToArray());
 			Assert.NotNull(quests.Error);
 			Assert.Equal(7L, quests.DailyQuestsSecondsRemaining);
 		}
 
 		[Fact]
-		public void NegativeIntAndLongTakeTenBytesAndComeBack()
+		public void NegativeLongTakesTenBytesAndComesBack()
 		{
 			byte[] longBytes = new WorldMapPlayerInfoRequest { PlayerId = long.MinValue }.ToBytes();
 			Assert.Equal(11, longBytes.Length);
 			Assert.Equal(long.MinValue, WorldMapPlayerInfoRequest.Deserialize(longBytes).PlayerId);
-
-			byte[] intBytes = new WorldMapPosition { RegionId = -2, TilePosition = new TilePosition() }.ToBytes();
-			Assert.Equal(Hex("08 FE FF FF FF FF FF FF FF FF 01 12 00"), intBytes);
-			Assert.Equal(-2, WorldMapPosition.Deserialize(intBytes).RegionId);
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace Protobuf.Tests
 {
 	public class MessageJobTests
 	{
-		static byte[] Hex(string hex)
+		internal static byte[] Hex(string hex)
 		{
 			return Convert.FromHexString(hex.Replace(" ", ""));
 		}

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using ElroRia.Moonshots.Shared;
 using UnityEngine;
 using Xunit;
@@ -46,18 +44,7 @@ namespace Shared.Tests
 
 				PooledIcon returned = Instance("star");
 				loader.ReturnAsset(returned);
-				TextWriter console = Console.Out;
-				StringWriter log = new StringWriter();
-				Console.SetOut(log);
-				try
-				{
-					loader.ReturnAsset(returned);
-				}
-				finally
-				{
-					Console.SetOut(console);
-				}
-				Assert.Contains("Trying to pool an asset that was already pooled", log.ToString());
+				Assert.Contains("Trying to pool an asset that was already pooled", LoggingTests.Capture(() => loader.ReturnAsset(returned)));
 				Assert.Same(returned, AssetBundleTestBed.Result(loader.GetAsset("star")));
 				Assert.Same(loaded, AssetBundleTestBed.Result(loader.GetAsset("star")));
 			}

@@ -1,32 +1,24 @@
-using System;
 using System.Collections.Generic;
 using ElroRia.Moonshots.Shared;
 using EngineHost;
 using UnityEngine;
 using UnityEngine.Audio;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Shared.Tests
 {
 	/// <summary>
 	/// A DynamicAudioSystem handed to Systems, played frame by frame (frames of 0.25 s; clips last 1 s).
 	/// </summary>
-	public class AudioTests : IDisposable
+	public class AudioTests : SceneObjects
 	{
-		readonly GameObject holder = new GameObject("Audio");
 		readonly DynamicAudioSystem audio;
 
 		public AudioTests()
 		{
-			audio = holder.AddComponent<DynamicAudioSystem>();
+			audio = Add("Audio").AddComponent<DynamicAudioSystem>();
 			Systems.Register(audio);
 			Host.RunFrame(0.25f);
-		}
-
-		public void Dispose()
-		{
-			Object.Destroy(holder);
 		}
 
 		static AudioAsset Asset(string name, AudioAsset.MultipleInstancesPolicy policy, AudioMixerGroup group = null, int priority = 0)
@@ -111,7 +103,7 @@ namespace Shared.Tests
 		[Fact]
 		public void AFollowingSourceMovesWithItsTargetUntilItStops()
 		{
-			GameObject target = new GameObject("Car");
+			GameObject target = Add("Car");
 			target.transform.position = new Vector3(1f, 2f, 3f);
 			AudioSource source = audio.Play(Asset("Engine", AudioAsset.MultipleInstancesPolicy.AlwaysPlay), false, target.transform, true);
 			Assert.True(source.transform.position == new Vector3(1f, 2f, 3f));
@@ -124,7 +116,6 @@ namespace Shared.Tests
 			target.transform.position = new Vector3(7f, 8f, 9f);
 			Frames(1);
 			Assert.True(source.transform.position == new Vector3(4f, 5f, 6f));
-			Object.Destroy(target);
 		}
 
 		[Fact]

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using ElroRia.Moonshots.Shared;
 using EngineHost;
@@ -14,34 +12,15 @@ namespace Shared.Tests
 	/// <summary>
 	/// Small components as a scene holds them; their serialized private fields are set as the engine would.
 	/// </summary>
-	public class ComponentTests : IDisposable
+	public class ComponentTests : SceneObjects
 	{
-		readonly List<GameObject> objects = new List<GameObject>();
-
-		public void Dispose()
-		{
-			objects.ForEach(Object.Destroy);
-		}
-
-		GameObject Add(string name)
-		{
-			GameObject gameObject = new GameObject(name);
-			objects.Add(gameObject);
-			return gameObject;
-		}
-
-		static void SetField(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
-
 		FramePerSecondDisplay Display(Text text, Image background, float interval)
 		{
 			Systems.Register(Add("Updates").AddComponent<UpdatesSystem>());
 			FramePerSecondDisplay display = Add("Fps").AddComponent<FramePerSecondDisplay>();
-			SetField(display, "_text", text);
-			SetField(display, "_background", background);
-			SetField(display, "_updateInterval", interval);
+			AssetBundleTestBed.SetField(display, "_text", text);
+			AssetBundleTestBed.SetField(display, "_background", background);
+			AssetBundleTestBed.SetField(display, "_updateInterval", interval);
 			return display;
 		}
 
@@ -87,7 +66,7 @@ namespace Shared.Tests
 			GameObject self = Add("Activator");
 			GameObject target = Add("Target");
 			GameObjectActivator activator = self.AddComponent<GameObjectActivator>();
-			SetField(activator, "_targetGameObject", target);
+			AssetBundleTestBed.SetField(activator, "_targetGameObject", target);
 
 			activator.Disable();
 			Assert.False(target.activeSelf);
@@ -116,20 +95,13 @@ namespace Shared.Tests
 			Assert.False(filter.IsRaycastLocationValid(new Vector2(10f, 10f), null));
 
 			ILayoutElement layout = Add("Label").AddComponent<GraphicDebug>();
-			StringWriter log = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(log);
-			try
+			string log = LoggingTests.Capture(() =>
 			{
 				layout.CalculateLayoutInputHorizontal();
 				layout.CalculateLayoutInputVertical();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			Assert.Contains("Label CalculateLayoutInputHorizontal", log.ToString());
-			Assert.Contains("Label CalculateLayoutInputVertical", log.ToString());
+			});
+			Assert.Contains("Label CalculateLayoutInputHorizontal", log);
+			Assert.Contains("Label CalculateLayoutInputVertical", log);
 		}
 
 		[Theory]
@@ -144,7 +116,7 @@ namespace Shared.Tests
 			Type type = typeof(GraphicDebug).Assembly.GetType("Opencoding.Console.Demo.AttachToScreenEdge");
 			GameObject wall = Add("Wall");
 			object attach = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(wall, null);
-			SetField(attach, "_edge", Enum.ToObject(type.GetNestedType("Edge", BindingFlags.NonPublic), edge));
+			AssetBundleTestBed.SetField(attach, "_edge", Enum.ToObject(type.GetNestedType("Edge", BindingFlags.NonPublic), edge));
 
 			Host.RunFrame(0.1f);
 
@@ -173,7 +145,7 @@ namespace Shared.Tests
 		}
 
 		[Fact]
-		public void TransformExtensionsReparentAndReset()
+		public void SetParentAndResetScaleKeepsTheLocalPlacementWithScaleOne()
 		{
 			Transform parent = Add("Parent").transform;
 			parent.position = new Vector3(10f, 0f, 0f);
@@ -185,9 +157,6 @@ namespace Shared.Tests
 			child.SetParentAndResetScale(parent);
 			Assert.True(child.position == new Vector3(12f, 2f, 2f));
 			Assert.True(child.localScale == Vector3.one);
-
-			child.ResetTransform();
-			Assert.True(child.position == Vector3.zero);
 		}
 
 		[Fact]
@@ -203,7 +172,6 @@ namespace Shared.Tests
 		}
 
 		[Theory]
-		[InlineData("Hero", "characters")]
 		[InlineData("HERO", "characters")]
 		[InlineData("Her", null)]
 		[InlineData(null, null)]

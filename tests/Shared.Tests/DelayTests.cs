@@ -3,27 +3,24 @@ using ElroRia.Moonshots.Shared;
 using EngineHost;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Shared.Tests
 {
 	/// <summary>
 	/// Promise delays run as coroutines on the registered UpdatesSystem.
 	/// </summary>
-	public class DelayTests : IDisposable
+	public class DelayTests : SceneObjects
 	{
-		readonly GameObject holder = new GameObject("Updates");
-
 		public DelayTests()
 		{
-			Systems.Register(holder.AddComponent<UpdatesSystem>());
+			Systems.Register(Add("Updates").AddComponent<UpdatesSystem>());
 			Host.RunFrame(0.25f);
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			Time.timeScale = 1f;
-			Object.Destroy(holder);
+			base.Dispose();
 		}
 
 		[Fact]

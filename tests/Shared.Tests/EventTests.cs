@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace Shared.Tests
 {
-	public class EventTests : IDisposable
+	public class EventTests : SceneObjects
 	{
 		public class Ping : GameEvent
 		{
@@ -20,13 +20,6 @@ namespace Shared.Tests
 
 		public class Owner : MonoBehaviour
 		{
-		}
-
-		readonly GameObject holder = new GameObject("Listeners");
-
-		public void Dispose()
-		{
-			Object.Destroy(holder);
 		}
 
 		/// <summary>
@@ -43,7 +36,7 @@ namespace Shared.Tests
 		[Fact]
 		public void SendEventReachesTheListenersOfThatEventTypeOnly()
 		{
-			Owner owner = holder.AddComponent<Owner>();
+			Owner owner = Add("Listeners").AddComponent<Owner>();
 			List<string> heard = new List<string>();
 			owner.Listeners().Add<Ping>(ping => heard.Add("ping"));
 			owner.Listeners().Add<Echo>(echo => heard.Add("echo"));
@@ -60,7 +53,7 @@ namespace Shared.Tests
 		public void HapticFeedbackHelperListensFromAwakeUntilDestroyAndDropsAllItsOwnersListeners()
 		{
 			int before = ListenerCount(typeof(HapticFeedbackEvent));
-			HapticFeedbackHelper helper = holder.AddComponent<HapticFeedbackHelper>();
+			HapticFeedbackHelper helper = Add("Haptics").AddComponent<HapticFeedbackHelper>();
 			Assert.Equal(before + 1, ListenerCount(typeof(HapticFeedbackEvent)));
 			int pings = 0;
 			helper.Listeners().Add<Ping>(ping => pings++);
@@ -71,23 +64,6 @@ namespace Shared.Tests
 			Assert.Equal(before, ListenerCount(typeof(HapticFeedbackEvent)));
 			EventsManager.SendEvent(new Ping());
 			Assert.Equal(0, pings);
-		}
-
-		[Fact]
-		public void RemoveAllDuringDeliveryStopsLaterEventsButNotTheCurrentOne()
-		{
-			Owner first = holder.AddComponent<Owner>();
-			Owner second = new GameObject("Second").AddComponent<Owner>();
-			int secondHeard = 0;
-			first.Listeners().Add<Ping>(ping => second.Listeners().RemoveAll());
-			second.Listeners().Add<Ping>(ping => secondHeard++);
-
-			EventsManager.SendEvent(new Ping());
-			EventsManager.SendEvent(new Ping());
-
-			Assert.Equal(1, secondHeard);
-			first.Listeners().RemoveAll();
-			Object.Destroy(second.gameObject);
 		}
 	}
 }

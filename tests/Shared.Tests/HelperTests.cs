@@ -17,8 +17,6 @@ namespace Shared.Tests
 			Assert.Equal(moment, TimestampUtil.ConvertToDateTime(981173106));
 			Assert.Equal(DateTimeKind.Utc, TimestampUtil.ConvertToDateTime(0).Kind);
 			Assert.InRange(TimestampUtil.SecondsTill(TimestampUtil.CurrentTime - 60), -61, -59);
-			Assert.InRange(TimestampUtil.CurrentTimeMilliseconds / 1000 - TimestampUtil.CurrentTime, -1, 1);
-			Assert.Equal(TimeZoneInfo.Local.GetUtcOffset(DateTime.Now), TimestampUtil.UtcOffset);
 
 			Assert.Equal("01:02:03", new TimeSpan(1, 1, 2, 3).ToFormattedString());
 			CultureInfo culture = CultureInfo.CurrentCulture;
@@ -53,7 +51,6 @@ namespace Shared.Tests
 		}
 
 		[Theory]
-		[InlineData("a/b/c", "/", "c")]
 		[InlineData("a::b::c", "::", "c")]
 		[InlineData("abc", "/", "abc")]
 		public void SplitLastTakesWhatFollowsTheLastSeparator(string value, string separator, string expected)

@@ -42,7 +42,7 @@ namespace Shared.Tests
 			if (Directory.GetFileSystemEntries(directory).Length == 0) Directory.Delete(directory);
 		}
 
-		static string Capture(Action action)
+		internal static string Capture(Action action)
 		{
 			TextWriter console = Console.Out;
 			StringWriter output = new StringWriter();

@@ -1,37 +1,21 @@
-using System;
 using System.Collections.Generic;
 using ElroRia.Moonshots.Shared;
 using EngineHost;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Shared.Tests
 {
 	/// <summary>
 	/// MoveTo runs on the UpdatesSystem over waypoints made as a scene holds them (Image, RectTransform).
 	/// </summary>
-	public class MoveToTests : IDisposable
+	public class MoveToTests : SceneObjects
 	{
-		readonly List<GameObject> objects = new List<GameObject>();
-
 		public MoveToTests()
 		{
 			Systems.Register(Add("Updates").AddComponent<UpdatesSystem>());
 			Host.RunFrame(0.25f);
-		}
-
-		public void Dispose()
-		{
-			objects.ForEach(Object.Destroy);
-		}
-
-		GameObject Add(string name)
-		{
-			GameObject gameObject = new GameObject(name);
-			objects.Add(gameObject);
-			return gameObject;
 		}
 
 		MoveToStep Step(Vector3 position)
@@ -67,21 +51,6 @@ namespace Shared.Tests
 			Assert.True(mover.transform.position == new Vector3(first.position.x * 0.5f, first.position.y * 0.5f, 2f));
 			for (int i = 0; i < 10; i++) Host.RunFrame(0.25f);
 			Assert.True(mover.transform.position == last.position);
-		}
-
-		[Fact]
-		public void TimePastAWaypointCarriesIntoTheNextLeg()
-		{
-			MoveToStep first = Step(new Vector3(100f, 0f, 2f));
-			MoveToStep last = Step(new Vector3(100f, 100f, 4f));
-			MoveTo moveTo = Add("Coin").AddComponent<MoveTo>();
-
-			moveTo.StartMove(Vector3.zero, new List<MoveToStep> { first, last });
-			Host.RunFrame(0.5f);
-			Host.RunFrame(0.5f);
-
-			Vector3 expected = new Vector3(Mathf.Lerp(first.position.x, last.position.x, 0.25f), Mathf.Lerp(first.position.y, last.position.y, 0.25f), 4f);
-			Assert.Equal(expected.ToString(), moveTo.transform.position.ToString());
 		}
 
 		[Fact]

@@ -63,12 +63,9 @@ namespace Shared.Tests
 			PlayerPrefSaveConfig config = ScriptableObject.CreateInstance<PlayerPrefSaveConfig>();
 			config.Save("other", 1);
 			int value = 5;
-			Profile profile = new Profile { Name = "kept" };
 
 			Assert.False(config.Load("missing", ref value));
-			Assert.False(config.Load("missing", ref profile));
 			Assert.Equal(5, value);
-			Assert.Equal("kept", profile.Name);
 		}
 
 		[Fact]

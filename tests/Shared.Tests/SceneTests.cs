@@ -1,28 +1,19 @@
 using System;
 using ElroRia.Moonshots.Shared;
 using EngineHost;
-using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Shared.Tests
 {
 	/// <summary>
 	/// The stand-in loads any scene name as an empty scene in the next frame.
 	/// </summary>
-	public class SceneTests : IDisposable
+	public class SceneTests : SceneObjects
 	{
-		readonly GameObject holder = new GameObject("Updates");
-
 		public SceneTests()
 		{
-			Systems.Register(holder.AddComponent<UpdatesSystem>());
+			Systems.Register(Add("Updates").AddComponent<UpdatesSystem>());
 			SceneManagerUtils.Init();
-		}
-
-		public void Dispose()
-		{
-			Object.Destroy(holder);
 		}
 
 		[Fact]
