@@ -49,6 +49,10 @@ namespace Shared.Tests
 			Assert.True(mover.transform.position == new Vector3(first.position.x * 0.25f, first.position.y * 0.25f, 2f));
 			Host.RunFrame(0.25f);
 			Assert.True(mover.transform.position == new Vector3(first.position.x * 0.5f, first.position.y * 0.5f, 2f));
+			// This frame passes the first waypoint by 0.1 s: the next leg starts 0.1 s along.
+			Host.RunFrame(0.6f);
+			Assert.Equal(Mathf.Lerp(first.position.x, last.position.x, 0.1f), mover.transform.position.x, 3);
+			Assert.Equal(Mathf.Lerp(first.position.y, last.position.y, 0.1f), mover.transform.position.y, 3);
 			for (int i = 0; i < 10; i++) Host.RunFrame(0.25f);
 			Assert.True(mover.transform.position == last.position);
 		}

@@ -45,7 +45,7 @@ namespace ElroRia.Moonshots.Shared
                 timeSinceMoveStart += Time.deltaTime;
                 if (timeSinceMoveStart >= moveStepParameters[currentWaypoint].duration)
                 {
-                    timeSinceMoveStart = moveStepParameters[currentWaypoint].duration - timeSinceMoveStart;
+                    timeSinceMoveStart = timeSinceMoveStart - moveStepParameters[currentWaypoint].duration;
                     currentWaypoint++;
                     if (currentWaypoint >= moveStepParameters.Count)
                     {
@@ -93,7 +93,7 @@ namespace ElroRia.Moonshots.Shared
             // Offsets span half the rect each way in world units. For example, width 100 at lossy
             // scale 0.01 gives ±0.5.
             position = new Vector3(rectTransform.position.x + Random.Range(-rectTransform.rect.width, rectTransform.rect.width) * transform.lossyScale.x / 2f,
-                                   rectTransform.position.y + Random.Range(-rectTransform.rect.height, rectTransform.rect.height) * transform.lossyScale.x / 2f,
+                                   rectTransform.position.y + Random.Range(-rectTransform.rect.height, rectTransform.rect.height) * transform.lossyScale.y / 2f,
                                    rectTransform.position.z);
         }
     }
