@@ -302,17 +302,16 @@ namespace ElroRia.Moonshots.Shared
                 }
             }
 
+            if (resultPromise == null)
+                resultPromise = new Promise();
+
             // Only the head is checked; each recursive step checks the next head when it gets
             // there.
             if (actions[0] == null)
             {
-                if (resultPromise == null) resultPromise = new Promise();
                 resultPromise.Reject(new Exception("Invalid Function"));
                 return resultPromise;
             }
-
-            if (resultPromise == null)
-                resultPromise = new Promise();
 
             // The next action starts only after the previous one resolves; a rejection stops the
             // run and rejects the result.
