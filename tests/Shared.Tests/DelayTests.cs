@@ -73,6 +73,16 @@ namespace Shared.Tests
 		}
 
 		[Fact]
+		public void EachDelayPassesARejectionOn()
+		{
+			Exception error = new Exception("source failed");
+			Promise<int> source = new Promise<int>();
+			IPromise[] delayed = { ((IPromise)source).WaitForSeconds(1f), ((IPromise)source).WaitFrames(1), source.WaitForSeconds(1f), source.WaitFrames(1) };
+			source.Reject(error);
+			foreach (IPromise promise in delayed) Assert.Same(error, ((Promise)promise).Error);
+		}
+
+		[Fact]
 		public void RandomPromiseResolvesOrRejectsAndPassesARejectionOn()
 		{
 			int resolved = 0;

@@ -29,8 +29,8 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// The delay starts only after the source resolves. The coroutine runs on UpdatesSystem, so
-        /// that system must exist at that time.
+        /// The delay starts only after the source resolves; a rejection is passed on at once. The
+        /// coroutine runs on UpdatesSystem, so that system must exist at that time.
         /// </summary>
         public static IPromise WaitForSeconds(this IPromise promise, float secondsDelay)
         {
@@ -38,7 +38,7 @@ namespace ElroRia.Moonshots.Shared
             promise.Then(() =>
             {
                 Systems.Get<UpdatesSystem>().StartCoroutine(TimeDelayedCallback(secondsDelay, resultPromise));
-            });
+            }, resultPromise.Reject);
             return resultPromise;
         }
 
@@ -48,7 +48,7 @@ namespace ElroRia.Moonshots.Shared
             promise.Then((T result) =>
             {
                 Systems.Get<UpdatesSystem>().StartCoroutine(TimeDelayedCallback<T>(secondsDelay, resultPromise, result));
-            });
+            }, resultPromise.Reject);
             return resultPromise;
         }
 
@@ -58,7 +58,7 @@ namespace ElroRia.Moonshots.Shared
             promise.Then(() =>
             {
                 Systems.Get<UpdatesSystem>().StartCoroutine(FrameDelayedCallback(frames, resultPromise));
-            });
+            }, resultPromise.Reject);
             return resultPromise;
         }
 
@@ -68,7 +68,7 @@ namespace ElroRia.Moonshots.Shared
             promise.Then((T result) =>
             {
                 Systems.Get<UpdatesSystem>().StartCoroutine(FrameDelayedCallback<T>(frames, resultPromise, result));
-            });
+            }, resultPromise.Reject);
             return resultPromise;
         }
 
