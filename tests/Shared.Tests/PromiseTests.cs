@@ -61,9 +61,12 @@ namespace Shared.Tests
 			IPromise<int> second = first.Then<int>(() => new Promise<int>(), (Exception e) => failed.Add("second " + e.Message));
 			IPromise third = second.Then(() => Promise.Resolved(), (Exception e) => failed.Add("third " + e.Message));
 			second.Then((int value) => failed.Add("typed success"), (Exception e) => failed.Add("typed " + e.Message));
+			Promise<int> rejectedNumber = new Promise<int>();
+			rejectedNumber.Reject(error);
+			source.Then<int>(() => rejectedNumber, (Exception e) => failed.Add("fourth " + e.Message));
 			if (!sourceAlreadyResolved) source.Resolve();
 
-			Assert.Equal(new[] { "first lost", "second lost", "third lost", "typed lost" }, failed);
+			Assert.Equal(new[] { "first lost", "second lost", "third lost", "typed lost", "fourth lost" }, failed);
 			Assert.Same(error, ((Promise)third).Error);
 		}
 
