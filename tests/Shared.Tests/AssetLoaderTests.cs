@@ -59,9 +59,12 @@ namespace Shared.Tests
 				Assert.Equal("Invalid empty AssetBundleName for moon", AssetBundleTestBed.Rejection(loader.GetAsset("moon")));
 
 				PooledIcon returned = Instance("star");
+				PooledIcon behind = Instance("star");
 				loader.ReturnAsset(returned);
+				loader.ReturnAsset(behind);
 				UnityEngine.Object.Destroy(returned);
 				Assert.NotSame(returned, AssetBundleTestBed.Result(loader.GetAsset("star")));
+				Assert.Same(behind, AssetBundleTestBed.Result(loader.GetAsset("star")));
 			}
 		}
 	}

@@ -78,12 +78,9 @@ namespace ElroRia.Moonshots.Shared
 			}
 
 			T result = assetsByName[0];
-			// A destroyed head entry compares equal to null. In that case null is returned and
+			// A destroyed head entry compares equal to null. It is dropped too, null is returned and
 			// GetAsset loads a fresh asset.
-			if (result != null)
-			{
-				assetsByName.RemoveAt(0);
-			}
+			assetsByName.RemoveAt(0);
 
 			return result;
 		}
