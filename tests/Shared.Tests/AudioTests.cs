@@ -116,6 +116,12 @@ namespace Shared.Tests
 			target.transform.position = new Vector3(7f, 8f, 9f);
 			Frames(1);
 			Assert.True(source.transform.position == new Vector3(4f, 5f, 6f));
+
+			AudioAsset horn = Asset("Horn", AudioAsset.MultipleInstancesPolicy.OverrideExisting);
+			AudioSource honking = audio.Play(horn, true, target.transform, true);
+			Assert.Same(honking, audio.Play(horn, true));
+			Frames(1);
+			Assert.True(honking.transform.position == Vector3.zero);
 		}
 
 		[Fact]

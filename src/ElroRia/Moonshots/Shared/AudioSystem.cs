@@ -235,6 +235,8 @@ namespace ElroRia.Moonshots.Shared
                     }
                     break;
             }
+            // A reused source stops following the target of the sound it played before.
+            this.AudioSourcesAndTargets.RemoveAll(audioAndTarget => audioAndTarget.audio == useAudio);
             return useAudio;
         }
 
