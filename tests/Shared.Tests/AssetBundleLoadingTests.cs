@@ -31,11 +31,15 @@ namespace Shared.Tests
 		{
 			using (AssetBundleTestBed bed = new AssetBundleTestBed())
 			{
-				AssetBundlesSystem system = bed.StartAndInitialize();
-				Assert.Equal("coin", AssetBundleTestBed.Result(system.GetSprite("coin")).name);
+				AssetBundlesSystem system = bed.Start();
+				Assert.False(system.SpriteExists("coin"));
+				IPromise<Sprite> coin = system.GetSprite("coin");
+				IPromise<GameObject> menu = system.GetPrefab("MainMenu");
+				Assert.Null(AssetBundleTestBed.Settle(system.Initialize()));
+				Assert.Equal("coin", AssetBundleTestBed.Result(coin).name);
+				Assert.Equal("MainMenu", AssetBundleTestBed.Result(menu).name);
 				Assert.False(system.SpriteExists("gem"));
 				Assert.Equal("Invalid Asset:gem", AssetBundleTestBed.Rejection(system.GetSprite("gem")));
-				Assert.Equal("MainMenu", AssetBundleTestBed.Result(system.GetPrefab("MainMenu")).name);
 			}
 		}
 
@@ -55,16 +59,19 @@ namespace Shared.Tests
 		}
 
 		[Fact]
-		public void DependenciesLoadFirstAndEachLoadedBundleIsAnnounced()
+		public void DependenciesLoadFirstAndEachLoadedBundleIsAnnouncedAndAFailedOneRejects()
 		{
 			using (AssetBundleTestBed bed = new AssetBundleTestBed())
 			{
 				bed.AddBundle("deps/bottom", null, AssetBundleTestBed.Asset("Bottom", typeof(TextAsset), new { text = "bottom" }));
 				bed.AddBundle("deps/top", new[] { "deps/bottom" }, AssetBundleTestBed.Asset("Top", typeof(TextAsset), new { text = "top" }));
+				bed.AddBundle("deps/missing", null, null);
+				bed.AddBundle("deps/orphan", new[] { "deps/missing" }, AssetBundleTestBed.Asset("Orphan", typeof(TextAsset)));
 				AssetBundlesSystem system = bed.StartAndInitialize();
 				List<AssetBundleLoadedEvent> loaded = bed.Events<AssetBundleLoadedEvent>();
 				Assert.Equal("top", AssetBundleTestBed.Result(system.LoadAssetAsync<TextAsset>("deps/top", "Top")).text);
 				Assert.Equal(new[] { "deps/bottom", "deps/top" }, loaded.ConvertAll(loadedEvent => loadedEvent.AssetBundleName));
+				Assert.Equal("deps/orphan Failed to load dependency deps/missing", AssetBundleTestBed.Rejection(system.LoadAssetAsync<TextAsset>("deps/orphan", "Orphan")));
 			}
 		}
 

@@ -8,6 +8,20 @@ namespace Shared.Tests
 {
 	public class AssetBundleStartupTests
 	{
+		/// <summary>
+		/// Reaches the manager's loaded manifest bundle, taking no reference of its own.
+		/// </summary>
+		class ManifestBundle : AssetBundleManager
+		{
+			public static AssetBundle Loaded()
+			{
+				AssetBundle loaded = null;
+				LoadAssetBundle(Utility.GetPlatformName()).Then(bundle => { loaded = bundle.m_AssetBundle; });
+				UnloadAssetBundle(Utility.GetPlatformName());
+				return loaded;
+			}
+		}
+
 		[Fact]
 		public void StartUpLoadsTheEssentialFilesAndCleansTheCacheOnlyWhenTheVersionChanges()
 		{
@@ -21,10 +35,13 @@ namespace Shared.Tests
 				Assert.True(system.SpriteExists("coin"));
 				Assert.Equal("file://" + bed.Root + "/" + Utility.GetPlatformName() + "/", AssetBundleManager.BaseDownloadingURL);
 				bed.Save.SaveToPersistentLocation();
+				AssetBundle manifestBundle = ManifestBundle.Loaded();
+				Assert.NotNull(manifestBundle);
 
 				system = bed.Start();
 				Assert.Equal("1.0.0", system.BundlesVersion);
 				Assert.Null(AssetBundleTestBed.Settle(system.Initialize()));
+				Assert.True(manifestBundle == null, "the first run's manifest bundle is released");
 				Assert.Equal(1209600, Caching.expirationDelay);
 				bed.Save.Clear();
 			}
@@ -123,6 +140,9 @@ namespace Shared.Tests
 
 				File.WriteAllText(path, content);
 				Assert.Null(AssetBundleTestBed.Settle(system.Initialize()));
+
+				system = bed.Start((bundles, config) => config.AssetBundlesServerUrl = "jar:" + bed.Url);
+				Assert.StartsWith(Utility.GetPlatformName() + " is not a valid asset bundle", AssetBundleTestBed.Rejection(system.Initialize()));
 			}
 		}
 	}

@@ -378,13 +378,15 @@ namespace ElroRia.Moonshots.Shared
 
                 // This releases a manifest bundle left by an earlier Initialize. LoadManifest then
                 // overwrites its promise entry.
-                UnloadAssetBundle(Utility.GetPlatformName());
+                UnloadAssetBundle(manifestAssetBundleName);
 
                 LoadManifestAndResolve(manifestAssetBundleName, onInitialized);
             }, (ex) =>
             {
                 // A missing streaming manifest is not fatal. StreamingAssetsManifest stays null,
-                // so every bundle comes from BaseDownloadingURL.
+                // so every bundle comes from BaseDownloadingURL. An earlier manifest bundle is
+                // released here too.
+                UnloadAssetBundle(manifestAssetBundleName);
                 LoadManifestAndResolve(manifestAssetBundleName, onInitialized);
             });
 
@@ -789,6 +791,10 @@ namespace ElroRia.Moonshots.Shared
 	        if (url.StartsWith("jar:", StringComparison.OrdinalIgnoreCase))
 	        {
 		        loadedBundle = AssetBundle.LoadFromFile(url);
+		        if (loadedBundle == null)
+		        {
+			        error = string.Format("{0} is not a valid asset bundle. from {1}", assetBundleName, url);
+		        }
 	        }
 	        else
 	        {
@@ -883,28 +889,28 @@ namespace ElroRia.Moonshots.Shared
                         var remapName = RemapVariantName(deps[j]);
                         // A dependency still waiting counts as met, so a bundle and the
                         // dependencies downloaded with it resolve together in the same pass. A
-                        // dependency that is neither waiting nor in AssetBundlesPromises is not
-                        // counted, and the bundle keeps waiting until a later pass.
+                        // dependency that is neither waiting nor in AssetBundlesPromises has
+                        // failed, as a failed download removes its promise before rejecting it.
                         if (WaitingForDependencies.ContainsKey(remapName))
                         {
                             //This dependency has already been loaded, is pending resolution,
                             //and we should be checking it in the next iterations
                             dependCount++;
                         }
-                        else if (AssetBundlesPromises.ContainsKey(remapName))
+                        else
                         {
-                            if (AssetBundlesPromises[remapName].State == Statuses.Resolved)
+                            if (AssetBundlesPromises.ContainsKey(remapName) && AssetBundlesPromises[remapName].State == Statuses.Resolved)
                             {
                                 // This dependency has been already loaded and initialized.
                                 dependCount++;
                             }
-                            else if (AssetBundlesPromises[remapName].State == Statuses.Rejected)
+                            else if (!AssetBundlesPromises.ContainsKey(remapName) || AssetBundlesPromises[remapName].State == Statuses.Rejected)
                             {
                                 // Only a still-pending bundle is rejected. It is taken out of both
                                 // dictionaries before Reject, so its handlers can request it again
-                                // and start a fresh download. A rejected dependency is never
+                                // and start a fresh download. A failed dependency is never
                                 // counted, so this bundle cannot also reach bundlesLoaded in this
-                                // pass.
+                                // pass, and its other dependencies are not looked at.
                                 var promise = AssetBundlesPromises[assetBundle];
                                 // we are still waiting for it to initialize...at least it hasn;t rejected yet
                                 if (promise.State == Statuses.Pending)
@@ -915,6 +921,7 @@ namespace ElroRia.Moonshots.Shared
 
                                     promise.Reject(new AssetBundleException(errorMessage));
                                 }
+                                break;
                             }
                         }
                     }

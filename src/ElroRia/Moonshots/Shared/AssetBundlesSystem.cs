@@ -118,7 +118,7 @@ namespace ElroRia.Moonshots.Shared
 		protected virtual IEnumerator LoadVersionCoroutine(Promise resultPromise)
 		{
 			Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
-			string currentVersion = string.Empty;
+			string currentVersion = _lastAssetBundlesVersion;
 			// BaseDownloadingURL is concatenated directly, so it must end with a path separator.
 			string url = string.Format("{0}version.json", AssetBundleManager.BaseDownloadingURL);
 			using (WWW download = new WWW(url))
@@ -136,8 +136,8 @@ namespace ElroRia.Moonshots.Shared
 					}
 				}
 			}
-			// Runs even when the download failed. In that case an empty version is saved, and the
-			// next successful fetch counts as a change.
+			// Runs even when the download failed. In that case the saved version is kept, as the
+			// cached bundles are still of that version.
 			_saveSystem.Save(BUNDLES_VERSION_SAVE_KEY, currentVersion);
 			BundlesVersion = currentVersion;
 			resultPromise.Resolve();
@@ -202,16 +202,28 @@ namespace ElroRia.Moonshots.Shared
 		}
 
 		#region AssetBundlesEssentialFiles
+		/// <summary>
+		/// False until the sprite routes have loaded.
+		/// </summary>
 		public bool SpriteExists(string assetId)
 		{
-			return !string.IsNullOrEmpty(SpriteRoutes.GetAssetBundleName(assetId));
+			return SpriteRoutes != null && !string.IsNullOrEmpty(SpriteRoutes.GetAssetBundleName(assetId));
 		}
 
 		/// <summary>
-		/// An unknown id gives a rejected promise, not an exception.
+		/// An unknown id gives a rejected promise, not an exception. Calls made during
+		/// initialization wait for it, as the load methods below do.
 		/// </summary>
 		public IPromise<Sprite> GetSprite(string assetId)
 		{
+			if (OnInitialized.State == Statuses.Pending)
+			{
+				return OnInitialized.Then(() =>
+				{
+					return GetSprite(assetId);
+				});
+			}
+
 			string assetBundleName = SpriteRoutes.GetAssetBundleName(assetId);
 			if (string.IsNullOrEmpty(assetBundleName))
 			{
@@ -225,6 +237,14 @@ namespace ElroRia.Moonshots.Shared
 
 		public IPromise<GameObject> GetPrefab(string assetId)
 		{
+			if (OnInitialized.State == Statuses.Pending)
+			{
+				return OnInitialized.Then(() =>
+				{
+					return GetPrefab(assetId);
+				});
+			}
+
 			return LoadAssetAsync<GameObject>(AssetDatabaseReference.GetAssetBundleName(assetId), assetId);
 		}
 
