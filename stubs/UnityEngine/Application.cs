@@ -56,6 +56,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float realtimeSinceStartup { get; internal set; }
 	}

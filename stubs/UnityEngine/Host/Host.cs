@@ -24,8 +24,8 @@ namespace EngineHost
 		static int frameCount;
 
 		/// <summary>
-		/// Runs one frame: Time.deltaTime becomes deltaTime * Time.timeScale, Time.time advances by that
-		/// and Time.realtimeSinceStartup by deltaTime. Then the work begun in earlier frames finishes
+		/// Runs one frame: Time.deltaTime becomes deltaTime * Time.timeScale and Time.unscaledDeltaTime
+		/// deltaTime, Time.time advances by the first and Time.realtimeSinceStartup by the second. Then the work begun in earlier frames finishes
 		/// (downloads, bundle requests, scene loads, which raise sceneLoaded), Start runs once for
 		/// behaviours that have not started, Update runs on each, and the due coroutines resume. Enabled
 		/// behaviours of active objects only; each step goes over a snapshot.
@@ -34,6 +34,7 @@ namespace EngineHost
 		{
 			frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
+			Time.unscaledDeltaTime = deltaTime;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += deltaTime;
 

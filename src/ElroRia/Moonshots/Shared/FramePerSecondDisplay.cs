@@ -39,9 +39,9 @@ namespace ElroRia.Moonshots.Shared
         {
             while (true)
             {
-                // deltaTime is scaled by timeScale, so multiplying back gives the unscaled rate
+                // unscaledDeltaTime ignores timeScale, so a paused game still counts its real rate
                 // for this frame.
-                _fpsSum += Time.timeScale / Time.deltaTime;
+                _fpsSum += 1f / Time.unscaledDeltaTime;
                 _frameCount++;
                 yield return null;
             }

@@ -33,6 +33,7 @@ namespace ElroRia.Moonshots.Shared
         public void Clear()
         {
             m_data.Clear();
+            ResetIndex();
         }
         
         /// <summary>

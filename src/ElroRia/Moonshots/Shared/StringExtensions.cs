@@ -13,11 +13,12 @@ namespace ElroRia.Moonshots.Shared
         }
 
         /// <summary>
-        /// For example, "a/b/c" with "/" gives "c".
+        /// For example, "a/b/c" with "/" gives "c". Without the separator, the whole value.
         /// </summary>
         public static string SplitLast(this string value, string separator)
         {
-            return value.Substring(value.LastIndexOf(separator, StringComparison.Ordinal) + separator.Length);
+            int index = value.LastIndexOf(separator, StringComparison.Ordinal);
+            return index < 0 ? value : value.Substring(index + separator.Length);
         }
 
         /// <summary>
