@@ -25,10 +25,11 @@ namespace EngineHost
 
 		/// <summary>
 		/// Runs one frame: Time.deltaTime becomes deltaTime * Time.timeScale and Time.unscaledDeltaTime
-		/// deltaTime, Time.time advances by the first and Time.realtimeSinceStartup by the second. Then the work begun in earlier frames finishes
-		/// (downloads, bundle requests, scene loads, which raise sceneLoaded), Start runs once for
-		/// behaviours that have not started, Update runs on each, and the due coroutines resume. Enabled
-		/// behaviours of active objects only; each step goes over a snapshot.
+		/// deltaTime, Time.time advances by the first and Time.realtimeSinceStartup by the second. Then
+		/// the work begun in earlier frames finishes (downloads, bundle requests, scene loads, which
+		/// raise sceneLoaded), Start runs once for behaviours that have not started, Update runs on each,
+		/// and the due coroutines resume. Enabled behaviours of active objects only; each step goes over
+		/// a snapshot.
 		/// </summary>
 		public static void RunFrame(float deltaTime)
 		{

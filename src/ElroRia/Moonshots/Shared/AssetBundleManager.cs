@@ -897,32 +897,29 @@ namespace ElroRia.Moonshots.Shared
                             //and we should be checking it in the next iterations
                             dependCount++;
                         }
-                        else
+                        else if (AssetBundlesPromises.ContainsKey(remapName) && AssetBundlesPromises[remapName].State == Statuses.Resolved)
                         {
-                            if (AssetBundlesPromises.ContainsKey(remapName) && AssetBundlesPromises[remapName].State == Statuses.Resolved)
+                            // This dependency has been already loaded and initialized.
+                            dependCount++;
+                        }
+                        else if (!AssetBundlesPromises.ContainsKey(remapName) || AssetBundlesPromises[remapName].State == Statuses.Rejected)
+                        {
+                            // Only a still-pending bundle is rejected. It is taken out of both
+                            // dictionaries before Reject, so its handlers can request it again
+                            // and start a fresh download. A failed dependency is never
+                            // counted, so this bundle cannot also reach bundlesLoaded in this
+                            // pass, and its other dependencies are not looked at.
+                            var promise = AssetBundlesPromises[assetBundle];
+                            // we are still waiting for it to initialize...at least it hasn;t rejected yet
+                            if (promise.State == Statuses.Pending)
                             {
-                                // This dependency has been already loaded and initialized.
-                                dependCount++;
-                            }
-                            else if (!AssetBundlesPromises.ContainsKey(remapName) || AssetBundlesPromises[remapName].State == Statuses.Rejected)
-                            {
-                                // Only a still-pending bundle is rejected. It is taken out of both
-                                // dictionaries before Reject, so its handlers can request it again
-                                // and start a fresh download. A failed dependency is never
-                                // counted, so this bundle cannot also reach bundlesLoaded in this
-                                // pass, and its other dependencies are not looked at.
-                                var promise = AssetBundlesPromises[assetBundle];
-                                // we are still waiting for it to initialize...at least it hasn;t rejected yet
-                                if (promise.State == Statuses.Pending)
-                                {
-                                    var errorMessage = string.Format("{0} Failed to load dependency {1}", assetBundle, remapName);
-                                    AssetBundlesPromises.Remove(assetBundle);
-                                    WaitingForDependencies.Remove(assetBundle);
+                                var errorMessage = string.Format("{0} Failed to load dependency {1}", assetBundle, remapName);
+                                AssetBundlesPromises.Remove(assetBundle);
+                                WaitingForDependencies.Remove(assetBundle);
 
-                                    promise.Reject(new AssetBundleException(errorMessage));
-                                }
-                                break;
+                                promise.Reject(new AssetBundleException(errorMessage));
                             }
+                            break;
                         }
                     }
                 }
