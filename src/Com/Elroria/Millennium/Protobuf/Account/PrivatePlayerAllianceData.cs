@@ -97,7 +97,7 @@ namespace Com.Elroria.Millennium.Protobuf.Account {
     }
     
     public static PrivatePlayerAllianceData DeserializeLengthDelimited(global::System.IO.Stream stream, PrivatePlayerAllianceData instance) {
-      long len = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long len = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
       return DeserializeLength(stream, (int)len, instance);
     }
     

@@ -210,7 +210,7 @@ namespace Com.Elroria.Millennium.Protobuf.Missions
 			// Member Error
 			if(instance.Error != null)
 			{	
-				stream.WriteByte((byte) 10);
+				stream.WriteByte(10);
 				// Clears bytes left in the pooled stream by its previous user.
 				_stream.SetLength(0);
 				Com.Elroria.Millennium.Protobuf.Generic.ErrorMessage.Serialize(_stream, instance.Error);
@@ -219,15 +219,15 @@ namespace Com.Elroria.Millennium.Protobuf.Missions
 				_stream.WriteTo(stream);
 			}
 				// These scalars are written even when zero, so the output always carries all five.
-				stream.WriteByte((byte) 16);
+				stream.WriteByte(16);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.SecondsUntilRefresh);
-				stream.WriteByte((byte) 24);
+				stream.WriteByte(24);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.OpenDailyMissions);
-				stream.WriteByte((byte) 32);
+				stream.WriteByte(32);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.OpenAllianceMissions);
-				stream.WriteByte((byte) 40);
+				stream.WriteByte(40);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.FinishedDailyMissions);
-				stream.WriteByte((byte) 48);
+				stream.WriteByte(48);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.FinishedAllianceMissions);
 			global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(_stream);
 		}

@@ -190,14 +190,14 @@ namespace Com.Elroria.Millennium.Protobuf.Payment
 		public static void Serialize(Stream stream, Package instance)
 		{
 			var _stream = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
-				stream.WriteByte((byte) 8);
+				stream.WriteByte(8);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.Id);
-				stream.WriteByte((byte) 16);
+				stream.WriteByte(16);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.Price);
 			// Member CurrencyCode
 			if(instance.CurrencyCode != null)
 			{	
-				stream.WriteByte((byte) 26);
+				stream.WriteByte(26);
 				// Strings are sent as UTF-8 bytes behind a varint length prefix.
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.CurrencyCode));
 			}
@@ -207,14 +207,14 @@ namespace Com.Elroria.Millennium.Protobuf.Payment
 				// An empty list writes nothing, so it reads back the same as null: an empty list.
 				foreach(var _item in instance.ProviderIds)
 				{	
-					stream.WriteByte((byte) 32);
+					stream.WriteByte(32);
 					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) _item);
 				}
 			}
 			// Member PackageId
 			if(instance.PackageId != null)
 			{	
-				stream.WriteByte((byte) 42);
+				stream.WriteByte(42);
 				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.PackageId));
 			}
 			global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(_stream);

@@ -89,7 +89,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
     }
     
     public static Provider DeserializeLengthDelimited(global::System.IO.Stream stream, Provider instance) {
-      long len = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long len = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
       return DeserializeLength(stream, (int)len, instance);
     }
     

@@ -111,7 +111,7 @@ namespace Com.Elroria.Millennium.Protobuf.Payment {
         instance.StatList = new List<Com.Elroria.Millennium.Protobuf.Commons.Stat>();
       if (instance.InventoryList == null)
         instance.InventoryList = new List<Com.Elroria.Millennium.Protobuf.Commons.Quantity>();
-      long len = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long len = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
       return DeserializeLength(stream, (int)len, instance);
     }
     

@@ -24,7 +24,7 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
     /// </summary>
     public IProtoBuf ToObject(byte[] buffer)
     {
-      return (IProtoBuf) QuestQueryResponse.Deserialize(buffer, this);
+      return QuestQueryResponse.Deserialize(buffer, this);
     }
 
     public static QuestQueryResponse Deserialize(Stream stream)
@@ -52,14 +52,14 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
     {
       QuestQueryResponse questQueryResponse = new QuestQueryResponse();
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        QuestQueryResponse.Deserialize((Stream) memoryStream, questQueryResponse);
+        QuestQueryResponse.Deserialize(memoryStream, questQueryResponse);
       return questQueryResponse;
     }
 
     public static QuestQueryResponse Deserialize(byte[] buffer, QuestQueryResponse instance)
     {
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        QuestQueryResponse.Deserialize((Stream) memoryStream, instance);
+        QuestQueryResponse.Deserialize(memoryStream, instance);
       return instance;
     }
 
@@ -77,10 +77,10 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
         instance.DailyQuestList = new List<DailyQuest>();
       while (true)
       {
-        int num = stream.ReadByte();
-        if (num != -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte != -1)
         {
-          switch (num)
+          switch (keyByte)
           {
             // A tag byte is field number times 8 plus wire type. So 10, 18 and 26 are fields 1, 2
             // and 3 with type 2 (length-delimited), and 32 and 40 are fields 4 and 5 with type 0
@@ -114,9 +114,9 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
               // Any other tag, including multi-byte keys and unknown fields, has its key decoded
               // and its value skipped. Field 0 never occurs in valid data, so it means the reader
               // has lost its place.
-              SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num, stream);
+              SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
-              if ((int) field == 0)
+              if (field == 0)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -138,24 +138,24 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
         instance.BaseQuestList = new List<BaseQuest>();
       if (instance.DailyQuestList == null)
         instance.DailyQuestList = new List<DailyQuest>();
-      long num1 = (long) ProtocolParser.ReadUInt32(stream);
-      long num2 = stream.Position + num1;
+      long length = ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
         // Checked before each tag. Landing beyond the end means a nested field ran past the
         // declared length.
-        if (stream.Position >= num2)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != num2)
+          if (stream.Position != limit)
             throw new ProtocolBufferException("Read past max limit");
           break;
         }
-        int num3 = stream.ReadByte();
+        int keyByte = stream.ReadByte();
         // Here, data running out inside the declared length is an error, unlike in
         // Deserialize(Stream).
-        if (num3 == -1)
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num3)
+        switch (keyByte)
         {
           case 10:
             if (instance.Error == null)
@@ -178,9 +178,9 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
             instance.LootboxAvailable = ProtocolParser.ReadBool(stream);
             continue;
           default:
-            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num3, stream);
+            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             uint field = key.Field;
-            if ((int) field == 0)
+            if (field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -198,19 +198,19 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
         instance.BaseQuestList = new List<BaseQuest>();
       if (instance.DailyQuestList == null)
         instance.DailyQuestList = new List<DailyQuest>();
-      long num = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= num)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != num)
+          if (stream.Position != limit)
             throw new ProtocolBufferException("Read past max limit");
           break;
         }
-        int num2 = stream.ReadByte();
-        if (num2 == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num2)
+        switch (keyByte)
         {
           case 10:
             if (instance.Error == null)
@@ -233,9 +233,9 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
             instance.LootboxAvailable = ProtocolParser.ReadBool(stream);
             continue;
           default:
-            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num2, stream);
+            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             uint field = key.Field;
-            if ((int) field == 0)
+            if (field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -258,44 +258,44 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
       MemoryStream memoryStream = ProtocolParser.Stack.Pop();
       if (instance.Error != null)
       {
-        stream.WriteByte((byte) 10);
+        stream.WriteByte(10);
         // Cleared before each element so bytes from the previous one are not counted or copied
         // again.
         memoryStream.SetLength(0L);
-        ErrorMessage.Serialize((Stream) memoryStream, instance.Error);
-        uint num = (uint) memoryStream.Length;
-        ProtocolParser.WriteUInt32(stream, num);
+        ErrorMessage.Serialize(memoryStream, instance.Error);
+        uint msLength = (uint) memoryStream.Length;
+        ProtocolParser.WriteUInt32(stream, msLength);
         memoryStream.WriteTo(stream);
       }
       if (instance.BaseQuestList != null)
       {
-        foreach (BaseQuest instance1 in instance.BaseQuestList)
+        foreach (BaseQuest item in instance.BaseQuestList)
         {
-          stream.WriteByte((byte) 18);
+          stream.WriteByte(18);
           memoryStream.SetLength(0L);
-          BaseQuest.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          BaseQuest.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
       if (instance.DailyQuestList != null)
       {
-        foreach (DailyQuest instance1 in instance.DailyQuestList)
+        foreach (DailyQuest item in instance.DailyQuestList)
         {
-          stream.WriteByte((byte) 26);
+          stream.WriteByte(26);
           memoryStream.SetLength(0L);
-          DailyQuest.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          DailyQuest.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
       // Fields 4 and 5 are always written, even as 0 and false. So a reply with no error and no
       // quests still encodes as four bytes: 32, 0, 40, 0.
-      stream.WriteByte((byte) 32);
+      stream.WriteByte(32);
       ProtocolParser.WriteUInt64(stream, (ulong) instance.DailyQuestsSecondsRemaining);
-      stream.WriteByte((byte) 40);
+      stream.WriteByte(40);
       ProtocolParser.WriteBool(stream, instance.LootboxAvailable);
       ProtocolParser.Stack.Push(memoryStream);
     }
@@ -304,7 +304,7 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
     {
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        QuestQueryResponse.Serialize((Stream) memoryStream, instance);
+        QuestQueryResponse.Serialize(memoryStream, instance);
         return memoryStream.ToArray();
       }
     }

@@ -20,7 +20,7 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
     /// </summary>
     public IProtoBuf ToObject(byte[] buffer)
     {
-      return (IProtoBuf) QuestUpdateNotice.Deserialize(buffer, this);
+      return QuestUpdateNotice.Deserialize(buffer, this);
     }
 
     public static QuestUpdateNotice Deserialize(Stream stream)
@@ -48,14 +48,14 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
     {
       QuestUpdateNotice questUpdateNotice = new QuestUpdateNotice();
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        QuestUpdateNotice.Deserialize((Stream) memoryStream, questUpdateNotice);
+        QuestUpdateNotice.Deserialize(memoryStream, questUpdateNotice);
       return questUpdateNotice;
     }
 
     public static QuestUpdateNotice Deserialize(byte[] buffer, QuestUpdateNotice instance)
     {
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        QuestUpdateNotice.Deserialize((Stream) memoryStream, instance);
+        QuestUpdateNotice.Deserialize(memoryStream, instance);
       return instance;
     }
 
@@ -72,10 +72,10 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
         instance.ChangedDailyQuest = new List<DailyQuest>();
       while (true)
       {
-        int num = stream.ReadByte();
-        if (num != -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte != -1)
         {
-          switch (num)
+          switch (keyByte)
           {
             // 10 is field 1 and 18 is field 2, both wire type 2. Entries of the two fields may
             // arrive interleaved, since each tag feeds its own list.
@@ -88,9 +88,9 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
             default:
               // Unknown fields and multi-byte keys are skipped whole. A field number of 0 means
               // the stream is misaligned.
-              SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num, stream);
+              SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
-              if ((int) field == 0)
+              if (field == 0)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -112,20 +112,20 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
         instance.ChangedBaseQuest = new List<BaseQuest>();
       if (instance.ChangedDailyQuest == null)
         instance.ChangedDailyQuest = new List<DailyQuest>();
-      long num1 = (long) ProtocolParser.ReadUInt32(stream);
-      long num2 = stream.Position + num1;
+      long length = ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= num2)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != num2)
+          if (stream.Position != limit)
             throw new ProtocolBufferException("Read past max limit");
           break;
         }
-        int num3 = stream.ReadByte();
-        if (num3 == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num3)
+        switch (keyByte)
         {
           case 10:
             instance.ChangedBaseQuest.Add(BaseQuest.DeserializeLengthDelimited(stream));
@@ -134,9 +134,9 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
             instance.ChangedDailyQuest.Add(DailyQuest.DeserializeLengthDelimited(stream));
             continue;
           default:
-            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num3, stream);
+            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             uint field = key.Field;
-            if ((int) field == 0)
+            if (field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -154,19 +154,19 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
         instance.ChangedBaseQuest = new List<BaseQuest>();
       if (instance.ChangedDailyQuest == null)
         instance.ChangedDailyQuest = new List<DailyQuest>();
-      long num = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= num)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != num)
+          if (stream.Position != limit)
             throw new ProtocolBufferException("Read past max limit");
           break;
         }
-        int num2 = stream.ReadByte();
-        if (num2 == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num2)
+        switch (keyByte)
         {
           case 10:
             instance.ChangedBaseQuest.Add(BaseQuest.DeserializeLengthDelimited(stream));
@@ -175,9 +175,9 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
             instance.ChangedDailyQuest.Add(DailyQuest.DeserializeLengthDelimited(stream));
             continue;
           default:
-            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num2, stream);
+            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             uint field = key.Field;
-            if ((int) field == 0)
+            if (field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -200,26 +200,26 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
       MemoryStream memoryStream = ProtocolParser.Stack.Pop();
       if (instance.ChangedBaseQuest != null)
       {
-        foreach (BaseQuest instance1 in instance.ChangedBaseQuest)
+        foreach (BaseQuest item in instance.ChangedBaseQuest)
         {
-          stream.WriteByte((byte) 10);
+          stream.WriteByte(10);
           // Reset per entry so the length covers only this quest.
           memoryStream.SetLength(0L);
-          BaseQuest.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          BaseQuest.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
       if (instance.ChangedDailyQuest != null)
       {
-        foreach (DailyQuest instance1 in instance.ChangedDailyQuest)
+        foreach (DailyQuest item in instance.ChangedDailyQuest)
         {
-          stream.WriteByte((byte) 18);
+          stream.WriteByte(18);
           memoryStream.SetLength(0L);
-          DailyQuest.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          DailyQuest.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
@@ -230,7 +230,7 @@ namespace Com.Elroria.Millennium.Protobuf.Quests
     {
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        QuestUpdateNotice.Serialize((Stream) memoryStream, instance);
+        QuestUpdateNotice.Serialize(memoryStream, instance);
         return memoryStream.ToArray();
       }
     }

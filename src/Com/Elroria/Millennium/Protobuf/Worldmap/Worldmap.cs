@@ -72,10 +72,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     {
       while (true)
       {
-        int i = stream.ReadByte();
-        if (i == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           break;
-        switch (i)
+        switch (keyByte)
         {
           case 8:
             // A negative value arrives as a ten-byte varint, and the cast back to long restores
@@ -92,7 +92,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
             // A tag above 127 takes more than one byte, so ReadKey carries on from the byte
             // already read. Unknown field numbers are skipped so a sender can add fields. Field
             // number 0 is never valid and means the reader is out of step with the data.
-            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) i, stream);
+            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
             if (key.Field != 0U)
             {
               global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -111,25 +111,25 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     /// </summary>
     public static WorldMapPlayerInfoData DeserializeLengthDelimited(global::System.IO.Stream stream, WorldMapPlayerInfoData instance)
     {
-      long num = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
-      long position2 = stream.Position + num;
+      long length = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position2)
+        if (stream.Position >= limit)
         {
           // A last field that crosses the limit is read in full before this check. Its bytes are
           // already consumed when the exception is thrown.
-          if (stream.Position != position2)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          switch (num1)
+          switch (keyByte)
           {
             case 8:
               instance.Might = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -141,7 +141,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
               instance.PlayerName = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
               continue;
             default:
-              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num1, stream);
+              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
               if (key.Field != 0U)
               {
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -160,22 +160,22 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     /// </summary>
     public static WorldMapPlayerInfoData DeserializeLength(global::System.IO.Stream stream, int length, WorldMapPlayerInfoData instance)
     {
-      long position1 = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position1)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position1)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          switch (num)
+          switch (keyByte)
           {
             case 8:
               instance.Might = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -187,7 +187,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
               instance.PlayerName = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
               continue;
             default:
-              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num, stream);
+              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
               if (key.Field != 0U)
               {
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -209,23 +209,23 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     /// </summary>
     public static void Serialize(global::System.IO.Stream stream, WorldMapPlayerInfoData instance)
     {
-      global::System.IO.MemoryStream memoryStream1 = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
-      stream.WriteByte((byte) 8);
+      global::System.IO.MemoryStream memoryStream = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
+      stream.WriteByte(8);
       // Casting to ulong keeps the bit pattern, so a negative value takes the full ten varint
       // bytes.
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.Might);
-      stream.WriteByte((byte) 16);
+      stream.WriteByte(16);
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.PvpKills);
       // PlayerName is required. An empty string is written as tag 26 and length 0. Null throws
       // after fields 1 and 2 are already in the stream, so the stream then holds a partial
       // message.
       if (instance.PlayerName == null)
         throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("PlayerName is required by the proto specification.");
-      stream.WriteByte((byte) 26);
+      stream.WriteByte(26);
       // The length prefix is the UTF-8 byte count, not the character count. "Ann" is written as
       // 26, 3, 'A', 'n', 'n', while letters outside ASCII need more bytes than characters.
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, global::System.Text.Encoding.UTF8.GetBytes(instance.PlayerName));
-      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream1);
+      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream);
     }
 
     public static byte[] SerializeToBytes(WorldMapPlayerInfoData instance)
@@ -307,18 +307,18 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     {
       while (true)
       {
-        int i = stream.ReadByte();
-        if (i == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           break;
         // Anything other than tag 8 goes through the generic key path. For PlayerId 150 the whole
         // message is the three bytes 08 96 01.
-        if (i == 8)
+        if (keyByte == 8)
         {
           instance.PlayerId = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
         }
         else
         {
-          global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) i, stream);
+          global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
           if (key.Field != 0U)
           {
             global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -332,29 +332,29 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static WorldMapPlayerInfoRequest DeserializeLengthDelimited(global::System.IO.Stream stream, WorldMapPlayerInfoRequest instance)
     {
-      long num = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
-      long position2 = stream.Position + num;
+      long length = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position2)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position2)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          if (num1 == 8)
+          if (keyByte == 8)
           {
             instance.PlayerId = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
           }
           else
           {
-            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num1, stream);
+            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
             if (key.Field != 0U)
             {
               global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -369,28 +369,28 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static WorldMapPlayerInfoRequest DeserializeLength(global::System.IO.Stream stream, int length, WorldMapPlayerInfoRequest instance)
     {
-      long position1 = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position1)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position1)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          if (num == 8)
+          if (keyByte == 8)
           {
             instance.PlayerId = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
           }
           else
           {
-            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num, stream);
+            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
             if (key.Field != 0U)
             {
               global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -412,10 +412,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     /// </summary>
     public static void Serialize(global::System.IO.Stream stream, WorldMapPlayerInfoRequest instance)
     {
-      global::System.IO.MemoryStream memoryStream1 = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
-      stream.WriteByte((byte) 8);
+      global::System.IO.MemoryStream memoryStream = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
+      stream.WriteByte(8);
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.PlayerId);
-      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream1);
+      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream);
     }
 
     public static byte[] SerializeToBytes(WorldMapPlayerInfoRequest instance)
@@ -501,10 +501,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     {
       while (true)
       {
-        int i = stream.ReadByte();
-        if (i == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           break;
-        switch (i)
+        switch (keyByte)
         {
           // A repeated embedded message is merged into the one already read rather than replacing
           // it, as the protobuf format specifies. Fields absent from the later copy keep their
@@ -548,7 +548,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
             instance.CanBeRecruited = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
             continue;
           default:
-            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) i, stream);
+            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
             if (key.Field != 0U)
             {
               global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -562,23 +562,23 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static WorldMapPlayerInfoResponse DeserializeLengthDelimited(global::System.IO.Stream stream, WorldMapPlayerInfoResponse instance)
     {
-      long num = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
-      long position2 = stream.Position + num;
+      long length = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position2)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position2)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          switch (num1)
+          switch (keyByte)
           {
             case 10:
               if (instance.Error == null)
@@ -617,7 +617,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
               instance.CanBeRecruited = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
               continue;
             default:
-              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num1, stream);
+              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
               if (key.Field != 0U)
               {
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -632,22 +632,22 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static WorldMapPlayerInfoResponse DeserializeLength(global::System.IO.Stream stream, int length, WorldMapPlayerInfoResponse instance)
     {
-      long position1 = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position1)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position1)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          switch (num)
+          switch (keyByte)
           {
             case 10:
               if (instance.Error == null)
@@ -686,7 +686,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
               instance.CanBeRecruited = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
               continue;
             default:
-              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num, stream);
+              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
               if (key.Field != 0U)
               {
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -707,41 +707,41 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     {
       // The scratch stream is borrowed from a shared stack and returned at the end. Each embedded
       // message is written to it first, because its length prefix has to go out before its bytes.
-      global::System.IO.MemoryStream memoryStream1 = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
+      global::System.IO.MemoryStream memoryStream = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
       if (instance.Error != null)
       {
         // The tag goes out first. Then the scratch buffer is emptied so it holds only this message
         // and nothing the previous field left in it.
-        stream.WriteByte((byte) 10);
-        ((global::System.IO.Stream) memoryStream1).SetLength(0L);
-        ErrorMessage.Serialize((global::System.IO.Stream) memoryStream1, instance.Error);
+        stream.WriteByte(10);
+        memoryStream.SetLength(0L);
+        ErrorMessage.Serialize(memoryStream, instance.Error);
         // Example: a 5-byte ErrorMessage is written as 10, 5, then those 5 bytes.
-        uint position = (uint) ((global::System.IO.Stream) memoryStream1).Length;
-        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, position);
-        memoryStream1.WriteTo(stream);
+        uint msLength = (uint) memoryStream.Length;
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, msLength);
+        memoryStream.WriteTo(stream);
       }
       if (instance.PlayerInfoData != null)
       {
-        stream.WriteByte((byte) 18);
-        ((global::System.IO.Stream) memoryStream1).SetLength(0L);
-        WorldMapPlayerInfoData.Serialize((global::System.IO.Stream) memoryStream1, instance.PlayerInfoData);
-        uint position = (uint) ((global::System.IO.Stream) memoryStream1).Length;
-        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, position);
-        memoryStream1.WriteTo(stream);
+        stream.WriteByte(18);
+        memoryStream.SetLength(0L);
+        WorldMapPlayerInfoData.Serialize(memoryStream, instance.PlayerInfoData);
+        uint msLength = (uint) memoryStream.Length;
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, msLength);
+        memoryStream.WriteTo(stream);
       }
       if (instance.AllianceInfoData != null)
       {
-        stream.WriteByte((byte) 26);
-        ((global::System.IO.Stream) memoryStream1).SetLength(0L);
-        WorldMapAllianceInfoData.Serialize((global::System.IO.Stream) memoryStream1, instance.AllianceInfoData);
-        uint position = (uint) ((global::System.IO.Stream) memoryStream1).Length;
-        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, position);
-        memoryStream1.WriteTo(stream);
+        stream.WriteByte(26);
+        memoryStream.SetLength(0L);
+        WorldMapAllianceInfoData.Serialize(memoryStream, instance.AllianceInfoData);
+        uint msLength = (uint) memoryStream.Length;
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, msLength);
+        memoryStream.WriteTo(stream);
       }
       // CanBeRecruited is always written, so every reply ends with tag 32 and one byte, 0 or 1.
-      stream.WriteByte((byte) 32);
+      stream.WriteByte(32);
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBool(stream, instance.CanBeRecruited);
-      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream1);
+      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream);
     }
 
     public static byte[] SerializeToBytes(WorldMapPlayerInfoResponse instance)
@@ -820,10 +820,10 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
     {
       while (true)
       {
-        int i = stream.ReadByte();
-        if (i == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           break;
-        switch (i)
+        switch (keyByte)
         {
           case 8:
             // The cast to int keeps only the low 32 bits, which undoes the sign extension done on
@@ -842,7 +842,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
               continue;
             }
           default:
-            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) i, stream);
+            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
             if (key.Field != 0U)
             {
               global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -856,23 +856,23 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static WorldMapPosition DeserializeLengthDelimited(global::System.IO.Stream stream, WorldMapPosition instance)
     {
-      long num = (long) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
-      long position2 = stream.Position + num;
+      long length = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position2)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position2)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num1 = stream.ReadByte();
-          if (num1 == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          switch (num1)
+          switch (keyByte)
           {
             case 8:
               instance.RegionId = (int) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -889,7 +889,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
                 continue;
               }
             default:
-              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num1, stream);
+              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
               if (key.Field != 0U)
               {
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -904,22 +904,22 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static WorldMapPosition DeserializeLength(global::System.IO.Stream stream, int length, WorldMapPosition instance)
     {
-      long position1 = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= position1)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != position1)
+          if (stream.Position != limit)
             throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("Read past max limit");
           else
             break;
         }
         else
         {
-          int num = stream.ReadByte();
-          if (num == -1)
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
             throw new global::System.IO.EndOfStreamException();
-          switch (num)
+          switch (keyByte)
           {
             case 8:
               instance.RegionId = (int) global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
@@ -936,7 +936,7 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
                 continue;
               }
             default:
-              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) num, stream);
+              global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte) keyByte, stream);
               if (key.Field != 0U)
               {
                 global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
@@ -955,8 +955,8 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
 
     public static void Serialize(global::System.IO.Stream stream, WorldMapPosition instance)
     {
-      global::System.IO.MemoryStream memoryStream1 = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
-      stream.WriteByte((byte) 8);
+      global::System.IO.MemoryStream memoryStream = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
+      stream.WriteByte(8);
       // Casting int to ulong sign-extends, so a negative RegionId takes ten varint bytes. A
       // RegionId of 5 takes the single byte 0x05.
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong) instance.RegionId);
@@ -964,13 +964,13 @@ namespace Com.Elroria.Millennium.Protobuf.Worldmap {
       // stream.
       if (instance.TilePosition == null)
         throw new global::SilentOrbit.ProtocolBuffers.ProtocolBufferException("TilePosition is required by the proto specification.");
-      stream.WriteByte((byte) 18);
-      ((global::System.IO.Stream) memoryStream1).SetLength(0L);
-      TilePosition.Serialize((global::System.IO.Stream) memoryStream1, instance.TilePosition);
-      uint position = (uint) ((global::System.IO.Stream) memoryStream1).Length;
-      global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, position);
-      memoryStream1.WriteTo(stream);
-      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream1);
+      stream.WriteByte(18);
+      memoryStream.SetLength(0L);
+      TilePosition.Serialize(memoryStream, instance.TilePosition);
+      uint msLength = (uint) memoryStream.Length;
+      global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, msLength);
+      memoryStream.WriteTo(stream);
+      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(memoryStream);
     }
 
     public static byte[] SerializeToBytes(WorldMapPosition instance)

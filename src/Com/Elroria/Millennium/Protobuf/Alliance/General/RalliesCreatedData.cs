@@ -22,7 +22,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
     /// </summary>
     public IProtoBuf ToObject(byte[] buffer)
     {
-      return (IProtoBuf) RalliesCreatedData.Deserialize(buffer, this);
+      return RalliesCreatedData.Deserialize(buffer, this);
     }
 
     public static RalliesCreatedData Deserialize(Stream stream)
@@ -50,14 +50,14 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
     {
       RalliesCreatedData ralliesCreatedData = new RalliesCreatedData();
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        RalliesCreatedData.Deserialize((Stream) memoryStream, ralliesCreatedData);
+        RalliesCreatedData.Deserialize(memoryStream, ralliesCreatedData);
       return ralliesCreatedData;
     }
 
     public static RalliesCreatedData Deserialize(byte[] buffer, RalliesCreatedData instance)
     {
       using (MemoryStream memoryStream = new MemoryStream(buffer))
-        RalliesCreatedData.Deserialize((Stream) memoryStream, instance);
+        RalliesCreatedData.Deserialize(memoryStream, instance);
       return instance;
     }
 
@@ -77,10 +77,10 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
         instance.WorldMapObjects = new List<Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject>();
       while (true)
       {
-        int num = stream.ReadByte();
-        if (num != -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte != -1)
         {
-          switch (num)
+          switch (keyByte)
           {
             // The tags 10, 18, 26 and 34 are fields 1 to 4 times 8 plus wire type 2. For example,
             // 34 is 4 × 8 + 2.
@@ -99,9 +99,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
             default:
               // Unknown fields are skipped so senders with extra fields stay readable. Field 0
               // cannot be valid and means the stream is misaligned.
-              SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num, stream);
+              SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
               uint field = key.Field;
-              if ((int) field == 0)
+              if (field == 0)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -127,23 +127,23 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
         instance.Alliances = new List<Alliance>();
       if (instance.WorldMapObjects == null)
         instance.WorldMapObjects = new List<Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject>();
-      long num1 = (long) ProtocolParser.ReadUInt32(stream);
-      long num2 = stream.Position + num1;
+      long length = ProtocolParser.ReadUInt32(stream);
+      long limit = stream.Position + length;
       while (true)
       {
         // Checked before every tag, after the previous nested message has been fully consumed.
-        if (stream.Position >= num2)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != num2)
+          if (stream.Position != limit)
             throw new ProtocolBufferException("Read past max limit");
           break;
         }
-        int num3 = stream.ReadByte();
+        int keyByte = stream.ReadByte();
         // Data running out before the declared end is an error, since the prefix promised more
         // bytes.
-        if (num3 == -1)
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num3)
+        switch (keyByte)
         {
           case 10:
             instance.Rallies.Add(Com.Elroria.Millennium.Protobuf.Marches.March.DeserializeLengthDelimited(stream));
@@ -158,9 +158,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
             instance.WorldMapObjects.Add(Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.DeserializeLengthDelimited(stream));
             continue;
           default:
-            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num3, stream);
+            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             uint field = key.Field;
-            if ((int) field == 0)
+            if (field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -182,19 +182,19 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
         instance.Alliances = new List<Alliance>();
       if (instance.WorldMapObjects == null)
         instance.WorldMapObjects = new List<Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject>();
-      long num = stream.Position + (long) length;
+      long limit = stream.Position + length;
       while (true)
       {
-        if (stream.Position >= num)
+        if (stream.Position >= limit)
         {
-          if (stream.Position != num)
+          if (stream.Position != limit)
             throw new ProtocolBufferException("Read past max limit");
           break;
         }
-        int num2 = stream.ReadByte();
-        if (num2 == -1)
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
           throw new EndOfStreamException();
-        switch (num2)
+        switch (keyByte)
         {
           case 10:
             instance.Rallies.Add(Com.Elroria.Millennium.Protobuf.Marches.March.DeserializeLengthDelimited(stream));
@@ -209,9 +209,9 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
             instance.WorldMapObjects.Add(Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.DeserializeLengthDelimited(stream));
             continue;
           default:
-            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) num2, stream);
+            SilentOrbit.ProtocolBuffers.Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
             uint field = key.Field;
-            if ((int) field == 0)
+            if (field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -235,52 +235,52 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
       MemoryStream memoryStream = ProtocolParser.Stack.Pop();
       if (instance.Rallies != null)
       {
-        foreach (Com.Elroria.Millennium.Protobuf.Marches.March instance1 in instance.Rallies)
+        foreach (Com.Elroria.Millennium.Protobuf.Marches.March item in instance.Rallies)
         {
-          stream.WriteByte((byte) 10);
+          stream.WriteByte(10);
           // Reset per element. Otherwise the length and the copied bytes would include the
           // previous element.
           memoryStream.SetLength(0L);
-          Com.Elroria.Millennium.Protobuf.Marches.March.Serialize((Stream) memoryStream, instance1);
+          Com.Elroria.Millennium.Protobuf.Marches.March.Serialize(memoryStream, item);
           // For example, a 5-byte March is written as tag 10, prefix 0x05, then its five bytes.
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
       if (instance.Players != null)
       {
-        foreach (Com.Elroria.Millennium.Protobuf.Player.Player instance1 in instance.Players)
+        foreach (Com.Elroria.Millennium.Protobuf.Player.Player item in instance.Players)
         {
-          stream.WriteByte((byte) 18);
+          stream.WriteByte(18);
           memoryStream.SetLength(0L);
-          Com.Elroria.Millennium.Protobuf.Player.Player.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          Com.Elroria.Millennium.Protobuf.Player.Player.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
       if (instance.Alliances != null)
       {
-        foreach (Alliance instance1 in instance.Alliances)
+        foreach (Alliance item in instance.Alliances)
         {
-          stream.WriteByte((byte) 26);
+          stream.WriteByte(26);
           memoryStream.SetLength(0L);
-          Alliance.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          Alliance.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
       if (instance.WorldMapObjects != null)
       {
-        foreach (Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject instance1 in instance.WorldMapObjects)
+        foreach (Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject item in instance.WorldMapObjects)
         {
-          stream.WriteByte((byte) 34);
+          stream.WriteByte(34);
           memoryStream.SetLength(0L);
-          Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.Serialize((Stream) memoryStream, instance1);
-          uint num = (uint) memoryStream.Length;
-          ProtocolParser.WriteUInt32(stream, num);
+          Com.Elroria.Millennium.Protobuf.Worldmap.WorldMapObject.Serialize(memoryStream, item);
+          uint msLength = (uint) memoryStream.Length;
+          ProtocolParser.WriteUInt32(stream, msLength);
           memoryStream.WriteTo(stream);
         }
       }
@@ -291,7 +291,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.General
     {
       using (MemoryStream memoryStream = new MemoryStream())
       {
-        RalliesCreatedData.Serialize((Stream) memoryStream, instance);
+        RalliesCreatedData.Serialize(memoryStream, instance);
         return memoryStream.ToArray();
       }
     }

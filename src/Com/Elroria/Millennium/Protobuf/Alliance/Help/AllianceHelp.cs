@@ -128,7 +128,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Help {
     /// Reads a varint length prefix and stops that many bytes past the current position. The stream
     /// must support Position.
     /// </summary>
-    public static global::Com.Elroria.Millennium.Protobuf.Alliance.Help.AllianceHelp DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Alliance.Help.AllianceHelp instance) {		long limit = (long)pb::ProtocolParser.ReadUInt32(stream);
+    public static global::Com.Elroria.Millennium.Protobuf.Alliance.Help.AllianceHelp DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Alliance.Help.AllianceHelp instance) {		long limit = pb::ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (stream.Position < limit)
 			{

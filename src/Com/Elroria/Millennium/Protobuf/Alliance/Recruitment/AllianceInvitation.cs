@@ -92,7 +92,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment {
     /// Reads a varint length prefix and stops that many bytes past the current position. For
     /// example, prefix 4 followed by 08 05 10 07 fills both ids and ends exactly at limit.
     /// </summary>
-    public static global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation instance) {		long limit = (long)pb::ProtocolParser.ReadUInt32(stream);
+    public static global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInvitation instance) {		long limit = pb::ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (stream.Position < limit)
 			{
@@ -276,7 +276,7 @@ namespace Com.Elroria.Millennium.Protobuf.Alliance.Recruitment {
       return instance;
     }
 
-    public static global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInviteUpdateNotice DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInviteUpdateNotice instance) {		long limit = (long)pb::ProtocolParser.ReadUInt32(stream);
+    public static global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInviteUpdateNotice DeserializeLengthDelimited(global::System.IO.Stream stream, global::Com.Elroria.Millennium.Protobuf.Alliance.Recruitment.AllianceInviteUpdateNotice instance) {		long limit = pb::ProtocolParser.ReadUInt32(stream);
 			limit += stream.Position;
 			while (stream.Position < limit)
 			{
