@@ -4,7 +4,6 @@ using UnityEngine.Networking;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Debug = UnityEngine.Debug;
@@ -399,7 +398,6 @@ namespace ElroRia.Moonshots.Shared
             // manifest was loaded.
             LoadManifest(manifestAssetBundleName, BaseDownloadingURL).Then(manifest =>
             {
-                var callTime = DebugDataEntryUtils.StartStopWatch();
                 AssetBundleManifest = new AssetBundleManifestCache(manifest);
                 onInitialized.Resolve();
             }, onInitialized.Reject);
@@ -421,7 +419,6 @@ namespace ElroRia.Moonshots.Shared
             var path = string.Format("{0}{1}", GetStreamingAssetsUrl(), StreamingAssetsManifestName);
 
             StreamingAssetsManifestCache manifest = null;
-            Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
 
             string error = null;
             using (var download = new WWW(path))
@@ -785,8 +782,6 @@ namespace ElroRia.Moonshots.Shared
             AssetBundle loadedBundle = null;
             string error = null;
 
-            Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
-
 	        // jar: URLs are read straight from the file, with no web request and no hash.
 	        if (url.StartsWith("jar:", StringComparison.OrdinalIgnoreCase))
 	        {
@@ -855,7 +850,6 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         protected static void OnBundleDownloaded(string assetBundleName, AssetBundle bundle)
         {
-            Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
             LoadedAssetBundle bundleObject = null;
 
             EventsManager.SendEvent(new AssetBundleLoadedEvent().Set(assetBundleName));
@@ -867,8 +861,6 @@ namespace ElroRia.Moonshots.Shared
 
         static void CheckPendingAssetBundles()
         {
-            var watch = DebugDataEntryUtils.StartStopWatch();
-
             // make a copy so we don't get modified collection exceptions
             var keyValues = WaitingForDependencies.Keys.ToArray();
             var bundlesLoaded = new List<string>(keyValues.Length);
@@ -954,8 +946,6 @@ namespace ElroRia.Moonshots.Shared
                 yield break;
             }
 
-            var watch = DebugDataEntryUtils.StartStopWatch();
-
             var request = loadedAssetBundle.LoadAssetAsync<T>(assetName);
             yield return request;
 
@@ -1009,8 +999,6 @@ namespace ElroRia.Moonshots.Shared
                 resultPromise.Reject(new AssetBundleException("Invalid asset bundle"));
                 yield break;
             }
-
-            var watch = DebugDataEntryUtils.StartStopWatch();
 
             var request = loadedAssetBundle.LoadAllAssetsAsync<T>();
             yield return request;

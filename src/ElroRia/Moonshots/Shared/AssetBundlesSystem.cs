@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using Stopwatch = System.Diagnostics.Stopwatch;
 
 namespace ElroRia.Moonshots.Shared
 {
@@ -88,7 +86,6 @@ namespace ElroRia.Moonshots.Shared
 				}
 				EventsManager.SendEvent(new AddDebugToolsLabel("Application/Info/AssetBundles Server", AssetBundleManager.BaseDownloadingURL));
 
-				Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
 				// Order matters. The version check may clear the cache before the essential files
 				// bundle is fetched. The database, variants and routes then load in turn.
 				AssetBundleManager.Initialize(GetManifestName()).Then(LoadVersion).Then(OnAssetBundleManagerInitialized).Then( () =>
@@ -117,7 +114,6 @@ namespace ElroRia.Moonshots.Shared
 
 		protected virtual IEnumerator LoadVersionCoroutine(Promise resultPromise)
 		{
-			Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
 			string currentVersion = _lastAssetBundlesVersion;
 			// BaseDownloadingURL is concatenated directly, so it must end with a path separator.
 			string url = string.Format("{0}version.json", AssetBundleManager.BaseDownloadingURL);
@@ -150,7 +146,6 @@ namespace ElroRia.Moonshots.Shared
 		}
 		protected virtual IPromise LoadAssetDatabaseReference()
 		{
-			Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
 			return AssetBundleManager.LoadAssetAsync<AssetDatabaseReference>(EssentialFilesBundle, AssetDatabaseReferenceName).Then((database) =>
 			{
 				AssetDatabaseReference = database;

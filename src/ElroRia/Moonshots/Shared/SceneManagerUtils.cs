@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using System.Diagnostics;
 using System;
-using Stopwatch = System.Diagnostics.Stopwatch;
 using UnityEngine.SceneManagement;
 
 namespace ElroRia.Moonshots.Shared
@@ -41,8 +39,6 @@ namespace ElroRia.Moonshots.Shared
 		/// </summary>
 		public static void LoadScene(string levelName, bool isAdditive, Promise resultPromise)
 		{
-			Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
-
 			_levelsPromises.Add(levelName, resultPromise);
 			SceneManager.LoadScene(levelName, isAdditive ? LoadSceneMode.Additive : LoadSceneMode.Single);
 			resultPromise.Then(() =>
@@ -55,8 +51,6 @@ namespace ElroRia.Moonshots.Shared
 		/// </summary>
 		public static IEnumerator LoadSceneAsync(string levelName, bool isAdditive, Promise resultPromise)
 		{
-			Stopwatch watch = DebugDataEntryUtils.StartStopWatch();
-
 			AsyncOperation request = isAdditive ? SceneManager.LoadSceneAsync(levelName, LoadSceneMode.Additive) : SceneManager.LoadSceneAsync(levelName);
 			yield return request;
 			resultPromise.Resolve();
