@@ -229,8 +229,7 @@ namespace MelvoLia
         {
             int hashCode = Mathf.Abs(value.GetHashCode());
             float hue = hashCode % 256 / 256.0f;
-            Color color = Color.HSVToRGB(hue, 1.0f, 0.8f);
-            return color;
+            return Color.HSVToRGB(hue, 1.0f, 0.8f);
         }
     }
 }

@@ -117,8 +117,7 @@ namespace ElroRia.Moonshots.Shared
             int count = 0;
             foreach (var item in AssetBundlesPromises)
             {
-                var p = item.Value;
-                if (p.State == Statuses.Resolved)
+                if (item.Value.State == Statuses.Resolved)
                 {
                     count++;
                 }
@@ -862,11 +861,11 @@ namespace ElroRia.Moonshots.Shared
         static void CheckPendingAssetBundles()
         {
             // make a copy so we don't get modified collection exceptions
-            var keyValues = WaitingForDependencies.Keys.ToArray();
-            var bundlesLoaded = new List<string>(keyValues.Length);
-            for (var i = 0; i < keyValues.Length; i++)
+            var waitingBundleNames = WaitingForDependencies.Keys.ToArray();
+            var bundlesLoaded = new List<string>(waitingBundleNames.Length);
+            for (var i = 0; i < waitingBundleNames.Length; i++)
             {
-                var assetBundle = keyValues[i];
+                var assetBundleName = waitingBundleNames[i];
 
 
                 int dependCount = 0;
@@ -875,7 +874,7 @@ namespace ElroRia.Moonshots.Shared
                 string[] deps = new string[0];
                 if (AssetBundleManifest != null)
                 {
-                    deps = AssetBundleManifest.GetAllDependencies(assetBundle);
+                    deps = AssetBundleManifest.GetAllDependencies(assetBundleName);
                     for (var j = 0; j < deps.Length; j++)
                     {
                         var remapName = RemapVariantName(deps[j]);
@@ -901,13 +900,13 @@ namespace ElroRia.Moonshots.Shared
                             // and start a fresh download. A failed dependency is never
                             // counted, so this bundle cannot also reach bundlesLoaded in this
                             // pass, and its other dependencies are not looked at.
-                            var promise = AssetBundlesPromises[assetBundle];
+                            var promise = AssetBundlesPromises[assetBundleName];
                             // we are still waiting for it to initialize...at least it hasn;t rejected yet
                             if (promise.State == Statuses.Pending)
                             {
-                                var errorMessage = string.Format("{0} Failed to load dependency {1}", assetBundle, remapName);
-                                AssetBundlesPromises.Remove(assetBundle);
-                                WaitingForDependencies.Remove(assetBundle);
+                                var errorMessage = string.Format("{0} Failed to load dependency {1}", assetBundleName, remapName);
+                                AssetBundlesPromises.Remove(assetBundleName);
+                                WaitingForDependencies.Remove(assetBundleName);
 
                                 promise.Reject(new AssetBundleException(errorMessage));
                             }
@@ -920,7 +919,7 @@ namespace ElroRia.Moonshots.Shared
                 if (dependCount == deps.Length)
                 {
                     // all of the dependencies for this assetBundle have been loaded
-                    bundlesLoaded.Add(assetBundle);
+                    bundlesLoaded.Add(assetBundleName);
                 }
             }
             // resolve all the dependencies
@@ -957,14 +956,13 @@ namespace ElroRia.Moonshots.Shared
             {
                 // cache all the assets from the bundle
                 Object[] allAssetsFromBundle;
-                var allAssetsCacheFromBundle = _allAssetsCacheFromBundle;
-                if (allAssetsCacheFromBundle.TryGetValue(loadedAssetBundle, out allAssetsFromBundle) == false)
+                if (_allAssetsCacheFromBundle.TryGetValue(loadedAssetBundle, out allAssetsFromBundle) == false)
                 {
                     // On the first miss in a bundle, every asset in it is loaded at once,
                     // synchronously. The array is cached per bundle until
                     // UnloadAssetBundleInternal removes it.
                     allAssetsFromBundle = loadedAssetBundle.LoadAllAssets();
-                    allAssetsCacheFromBundle[loadedAssetBundle] = allAssetsFromBundle;
+                    _allAssetsCacheFromBundle[loadedAssetBundle] = allAssetsFromBundle;
                 }
                 for (int i = 0; i < allAssetsFromBundle.Length; ++i)
                 {

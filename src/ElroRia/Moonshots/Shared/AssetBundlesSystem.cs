@@ -193,7 +193,7 @@ namespace ElroRia.Moonshots.Shared
 		{
 			// Leaves Caching.expirationDelay at 1 for the rest of the session.
 			Caching.expirationDelay = 1;
-			bool successClean = Caching.CleanCache();
+			Caching.CleanCache();
 		}
 
 		#region AssetBundlesEssentialFiles

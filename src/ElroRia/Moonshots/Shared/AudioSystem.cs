@@ -302,14 +302,14 @@ namespace ElroRia.Moonshots.Shared
         protected IEnumerator PlayRandomLoop(AudioAsset audioToPlay, float waitTime = 8f)
         {
             // Added an ohters time so not all will be in sync!
-            IEnumerator coRoutine = WaitForSeconds(audioToPlay, UnityEngine.Random.Range(waitTime * 0.8f, waitTime * 1.2f));
+            IEnumerator coRoutine = PlayRandomLoopCoroutine(audioToPlay, UnityEngine.Random.Range(waitTime * 0.8f, waitTime * 1.2f));
             if(audioToPlay != null && waitTime >= 0f)
             {
                 StartCoroutine(coRoutine);
             }
             return coRoutine;
         }
-        private IEnumerator WaitForSeconds(AudioAsset audioToPlay, float waitTime)
+        private IEnumerator PlayRandomLoopCoroutine(AudioAsset audioToPlay, float waitTime)
         {
             // The first play is immediate. Later plays follow every interval until stopped.
             Play(audioToPlay);

@@ -200,14 +200,12 @@ namespace ElroRia.Moonshots.Shared
         /// </summary>
         public static Action<Exception> RejectedCallback(Action<Exception> failCallback, IRejectable resultPromise)
         {
-            Action<Exception> rejectedCallback = (Exception exception) =>
+            return (Exception exception) =>
             {
                 if (failCallback != null)
                     failCallback(exception);
                 resultPromise.Reject(exception);
             };
-
-            return rejectedCallback;
         }
 
         /// <summary>

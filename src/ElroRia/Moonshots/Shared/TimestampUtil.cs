@@ -30,9 +30,7 @@ namespace ElroRia.Moonshots.Shared
             get 
             {
                 TimeZone tz = TimeZone.CurrentTimeZone;
-                TimeSpan ts = tz.GetUtcOffset (DateTime.Now);
-
-                return ts;
+                return tz.GetUtcOffset (DateTime.Now);
             }
         }
         

@@ -50,7 +50,7 @@ namespace ElroRia.Moonshots.Shared
 
             MemoryStream ms = new MemoryStream();
             // encoding (we need UTF8 w/o BOM)
-            Encoding enc2 = new UTF8Encoding(false);
+            Encoding encoding = new UTF8Encoding(false);
 
             // placeholder for element count (2 bytes)
             ms.Write(new byte[2], 0, 2);
@@ -70,14 +70,14 @@ namespace ElroRia.Moonshots.Shared
 
                         // - string, 2 bytes encoded length, UTF8
 
-                        Byte[] str = enc2.GetBytes(keylang);
+                        Byte[] str = encoding.GetBytes(keylang);
                         // For example, id "ok" gives 02 00 6F 6B on a little-endian machine. A
                         // string over 65535 bytes throws OverflowException.
                         ms.Write(BitConverter.GetBytes(Convert.ToUInt16(str.Length)), 0, 2);
                         ms.Write(str, 0, str.Length);
 
                         // A text element without name makes GetBytes throw ArgumentNullException.
-                        str = enc2.GetBytes(tvalue);
+                        str = encoding.GetBytes(tvalue);
                         ms.Write(BitConverter.GetBytes(Convert.ToUInt16(str.Length)), 0, 2);
                         ms.Write(str, 0, str.Length);
 
